@@ -5,7 +5,9 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Micropolis.OSCore;
 using Micropolis.UICore;
+using Micropolis.UICore.Base.Gauge;
 using Micropolis.UICore.Base.PieChart;
+using Micropolis.UICore.Base.TextBox;
 
 namespace HTPCInfoGaugeImageCreator
 {
@@ -14,32 +16,22 @@ namespace HTPCInfoGaugeImageCreator
 		#region File Content
 
 		/// <summary>
-		/// Runs GenerateAll only when a file name was actually chosen. An empty or null result
+		/// Runs UpdateGaugeControls only when a file name was actually chosen. An empty or null result
 		/// means the dialog was dismissed, and the current view is left unchanged.
 		/// </summary>
 		internal void OpenFile(object sender, EventArgs e)
 		{
-			string fileName = UpdateFile(AppResources.OpenFileProperty);
+			string fileName = ExamineDirectory(AppResources.OpenFileProperty);
 			if(!String.IsNullOrEmpty(fileName))
 			{
-				fileTextBox.Text = fileName;
-				GenerateAll();
+				backgroundGaugeImageTextBox.Text = fileName;
+				UpdateGaugeControls();
 			}
 		}
 		
 		internal void ExitApp(object sender, EventArgs e)
 		{
 			Close();
-		}
-		
-		#endregion
-
-		#region Help Options
-
-		internal void Instructions(object sender, EventArgs e)
-		{
-			Form frmInstructions = new InstructionsForm();
-			frmInstructions.ShowDialog();
 		}
 		
 		#endregion
@@ -52,18 +44,20 @@ namespace HTPCInfoGaugeImageCreator
 		/// </summary>
 		private void OnSourceTextBoxLeave(object sender, EventArgs e)
 		{
-			AppSettings.ImagePath = sourceTextBox.Text;
+			Globals.Settings.ImagePath = pathTextBox.Text;
+			UpdateControls();
 		}
 		
 		internal void OnSourceButtonClick(object sender, EventArgs e)
 		{
-			// An empty or null result from GetFolder leaves the stored path and the text box
+			// An empty or null result from ExaminePath leaves the stored path and the text box
 			// unchanged.
-			string path = GetFolder();
+			string path = ExaminePath();
 			if(!String.IsNullOrEmpty(path))
 			{
-				AppSettings.ImagePath = path;
-				sourceTextBox.Text = AppSettings.ImagePath;
+				Globals.Settings.ImagePath = path;
+				pathTextBox.Text = Globals.Settings.ImagePath;
+				UpdateControls();
 			}
 		}
 
@@ -91,229 +85,208 @@ namespace HTPCInfoGaugeImageCreator
 		/// </summary>
 		private void OnFormClosing(object sender, FormClosingEventArgs e)
 		{
-			Save();
-		}
-		
-		/// <summary>
-		/// LoadSettings runs first so that GetSettings applies the reloaded values for the current
-		/// image type.
-		/// </summary>
-		private void OnSettingsIconClick(object sender, EventArgs e)
-		{
-			LoadSettings();
-			GetSettings(ImageType());
+			WriteSettings();
 		}
 		
 		#endregion
 
 		#region Getting and Setting Control Values
 		
-		internal void SetCircularValues()
+		internal void UpdateCircularProgressBarControls()
 		{
-			circularImageSize.Enabled = circularResultsCheckBox.Checked;
-			circularEffectType.Enabled = circularEffectCheckBox.Checked;
-			circularFieldStyle.Enabled = circularEnabled.Checked;
-			circularBackgroundColor.Enabled = circularEnabled.Checked && circularFieldStyle.SelectedIndex == 1;
+			circularProgressSizeBox.Enabled = circularProgressSizeCheckBox.Checked;
+			circularProgressResizeComboBox.Enabled = circularProgressResizeCheckBox.Checked;
+			circularProgressBgColorTypeComboBox.Enabled = circularProgressBgColorCheckBox.Checked;
+			circularProgressBgColorPicker.Enabled = circularProgressBgColorCheckBox.Checked && circularProgressBgColorTypeComboBox.SelectedIndex == 1;
 			// The back colour is Transparent unless the field is enabled and style 1 is chosen.
 			// The Get*Image method keys out pixel (1, 1) in exactly the style-0 case, so these two
 			// conditions must stay in step.
-			circularGauge.BackColor = ((!circularEnabled.Checked) || (circularEnabled.Checked && circularFieldStyle.SelectedIndex == 0) ? Color.Transparent : circularBackgroundColor.Color);
-			// The control's Inner properties are fed from the "Outer" editors and its Outer
-			// properties from the "Inner" editors. GetCircularValues uses the same swap, so the
-			// round trip stays consistent. Changing one side alone would mirror the rings.
-			circularGauge.InnerColor = circularOuterColor.Color;
-			circularGauge.InnerMargin = (int)circularOuterMargin.Value;
-			circularGauge.InnerWidth = (int)circularOuterWidth.Value;
-			circularGauge.OuterColor = circularInnerColor.Color;
-			circularGauge.OuterMargin = (int)circularInnerMargin.Value;
-			circularGauge.OuterWidth = (int)circularInnerWidth.Value;
-			circularGauge.ProgressColor = circularProgressColor.Color;
+			circularProgressBar.BackColor = ((!circularProgressBgColorCheckBox.Checked) || (circularProgressBgColorCheckBox.Checked && circularProgressBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : circularProgressBgColorPicker.Color);
+			circularProgressBar.InnerColor = circularProgressColorComboBox.Color;
+			circularProgressBar.InnerMargin = (int)circularProgressRadiusNumericUpDown.Value;
+			circularProgressBar.InnerWidth = (int)circularProgressWidthNumericUpDown.Value;
+			circularProgressBar.OuterColor = circularProgressColorPicker1.Color;
+			circularProgressBar.OuterMargin = (int)circularProgressStrokeWidthNumericUpDown.Value;
+			circularProgressBar.OuterWidth = (int)circularProgressNumericUpDown1.Value;
+			circularProgressBar.ProgressColor = circularProgressColorPicker2.Color;
 			// Combo box indices are cast directly to enum values. The list order in each combo box
 			// must match the enum's declaration order.
-			circularGauge.ProgressStyle = (CircularProgressBar.ProgressStyleType)circularProgressType.SelectedIndex;
-			circularGauge.ProgressAngle = (int)circularProgressAngle.Value;
-			circularGauge.ProgressWidth = (int)circularProgressWidth.Value;
-			circularGauge.ValueColor = circularValueColor.Color;
-			circularGauge.ShowValue = (circularShowWhat.SelectedIndex == 0);
-			circularGauge.ValueFormat = circularValueFormat.Text;
+			circularProgressBar.ProgressStyle = (CircularProgressBar.ProgressStyleType)circularProgressComboBox.SelectedIndex;
+			circularProgressBar.ProgressAngle = (int)circularProgressNumericUpDown2.Value;
+			circularProgressBar.ProgressWidth = (int)circularProgressNumericUpDown3.Value;
+			circularProgressBar.ValueColor = circularProgressColorPicker3.Color;
 		}
 
-		internal void GetCircularValues()
+		internal void InitCircularProgressBarControls()
 		{
-			circularBackgroundColor.Color = circularGauge.BackColor;
-			// Mirrors the swap in SetCircularValues: InnerColor is written back into the
-			// outer-colour editor.
-			circularOuterColor.Color = circularGauge.InnerColor;
-			circularOuterMargin.Value = (decimal)circularGauge.InnerMargin;
-			circularOuterWidth.Value = (decimal)circularGauge.InnerWidth;
-			circularInnerColor.Color = circularGauge.OuterColor;
-			circularInnerMargin.Value = (decimal)circularGauge.OuterMargin;
-			circularInnerWidth.Value = (decimal)circularGauge.OuterWidth;
-			circularProgressColor.Color = circularGauge.ProgressColor;
-			circularProgressType.SelectedIndex = (int)circularGauge.ProgressStyle;
-			circularProgressAngle.Value = (decimal)circularGauge.ProgressAngle;
-			circularProgressWidth.Value = (decimal)circularGauge.ProgressWidth;
-			circularValueColor.Color = circularGauge.ValueColor;
-			circularShowWhat.SelectedIndex = (circularGauge.ShowValue ? 0 : 1);
-			circularValueFormat.Text = circularGauge.ValueFormat;
+			circularProgressBgColorPicker.Color = circularProgressBar.BackColor;
+			circularProgressColorComboBox.Color = circularProgressBar.InnerColor;
+			circularProgressRadiusNumericUpDown.Value = (decimal)circularProgressBar.InnerMargin;
+			circularProgressWidthNumericUpDown.Value = (decimal)circularProgressBar.InnerWidth;
+			circularProgressColorPicker1.Color = circularProgressBar.OuterColor;
+			circularProgressStrokeWidthNumericUpDown.Value = (decimal)circularProgressBar.OuterMargin;
+			circularProgressNumericUpDown1.Value = (decimal)circularProgressBar.OuterWidth;
+			circularProgressColorPicker2.Color = circularProgressBar.ProgressColor;
+			circularProgressComboBox.SelectedIndex = (int)circularProgressBar.ProgressStyle;
+			circularProgressNumericUpDown2.Value = (decimal)circularProgressBar.ProgressAngle;
+			circularProgressNumericUpDown3.Value = (decimal)circularProgressBar.ProgressWidth;
+			circularProgressColorPicker3.Color = circularProgressBar.ValueColor;
 		}
 
-		internal void SetPieChartValues()
+		internal void UpdateFlatPieChartControls()
 		{
-			pieChartImageSize.Enabled = pieChartResultsCheckBox.Checked;
-			pieChartEffectType.Enabled = pieChartEffectCheckBox.Checked;
-			pieChartFieldStyle.Enabled = pieChartEnabled.Checked;
-			pieChartBackgroundColor.Enabled = pieChartEnabled.Checked && pieChartFieldStyle.SelectedIndex == 1;
-			pieChartGauge.BackColor = ((!pieChartEnabled.Checked) || (pieChartEnabled.Checked && pieChartFieldStyle.SelectedIndex == 0) ? Color.Transparent : pieChartBackgroundColor.Color);
-			pieChartGauge.Slices[0].Color = pieChartPowerColor.Color;
-			pieChartGauge.Slices[0].Offset = (int)pieChartPowerOffset.Value;
+			pieChartSizeBox.Enabled = pieChartSizeCheckBox.Checked;
+			pieChartResizeComboBox.Enabled = pieChartResizeCheckBox.Checked;
+			pieChartBgColorTypeComboBox.Enabled = pieChartBgColorCheckBox.Checked;
+			pieChartBgColorPicker.Enabled = pieChartBgColorCheckBox.Checked && pieChartBgColorTypeComboBox.SelectedIndex == 1;
+			usedMemoryPieChart.BackColor = ((!pieChartBgColorCheckBox.Checked) || (pieChartBgColorCheckBox.Checked && pieChartBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : pieChartBgColorPicker.Color);
+			usedMemoryPieChart.Slices[0].Color = freeColorPicker.Color;
+			usedMemoryPieChart.Slices[0].Offset = (int)innerRadiusNumericUpDown.Value;
 			// Both slices take the same format text. On read-back, slice 1's format is written
 			// last and wins.
-			pieChartGauge.Slices[0].ValueFormat = pieChartValueFormat.Text;
-			pieChartGauge.Depth = (int)pieChartDepth.Value;
+			usedMemoryPieChart.Slices[0].ValueFormat = pieChartTextBox.Text;
+			usedMemoryPieChart.Depth = (int)labelsRadiusNumericUpDown.Value;
 			// The angle is truncated to a whole number before it becomes a float.
-			// GetPieChartValues truncates the same way, so any fractional angle is lost on a round
+			// InitFlatPieChartControls truncates the same way, so any fractional angle is lost on a round
 			// trip.
-			pieChartGauge.Angle = (float)(int)pieChartAngle.Value;
-			pieChartGauge.ColorAlpha = (int)pieChartAlpha.Value;
-			pieChartGauge.ShadowStyle = (ShadowStyleType)pieChartShadowStyle.SelectedIndex;
-			pieChartGauge.Slices[1].Color = pieChartUsageColor.Color;
-			pieChartGauge.Slices[1].Offset = (int)pieChartUsageOffset.Value;
-			pieChartGauge.Slices[1].ValueFormat = pieChartValueFormat.Text;
-			pieChartGauge.TextColor = pieChartColor.Color;
-			pieChartGauge.AllowText = (pieChartColorType.SelectedIndex == 0);
+			usedMemoryPieChart.Angle = (float)(int)strokeWidthUpDown.Value;
+			usedMemoryPieChart.ColorAlpha = (int)pieChartNumericUpDown.Value;
+			usedMemoryPieChart.ShadowStyle = (ShadowStyleType)labelsPositionComboBox.SelectedIndex;
+			usedMemoryPieChart.Slices[1].Color = usedColorPicker.Color;
+			usedMemoryPieChart.Slices[1].Offset = (int)outerRadiusNumericUpDown.Value;
+			usedMemoryPieChart.Slices[1].ValueFormat = pieChartTextBox.Text;
+			usedMemoryPieChart.TextColor = pieChartColorPicker.Color;
+			usedMemoryPieChart.AllowText = (pieChartComboBox.SelectedIndex == 0);
 		}
 
-		internal void GetPieChartValues()
+		internal void InitFlatPieChartControls()
 		{
-			pieChartBackgroundColor.Color = pieChartGauge.BackColor;
-			pieChartPowerColor.Color = pieChartGauge.Slices[0].Color;
-			pieChartPowerOffset.Value = (decimal)pieChartGauge.Slices[0].Offset;
-			pieChartDepth.Value = (decimal)pieChartGauge.Depth;
-			pieChartAngle.Value = (decimal)(int)pieChartGauge.Angle;
-			pieChartAlpha.Value = (decimal)pieChartGauge.ColorAlpha;
-			pieChartShadowStyle.SelectedIndex = (int)pieChartGauge.ShadowStyle;
+			pieChartBgColorPicker.Color = usedMemoryPieChart.BackColor;
+			freeColorPicker.Color = usedMemoryPieChart.Slices[0].Color;
+			innerRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[0].Offset;
+			labelsRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Depth;
+			strokeWidthUpDown.Value = (decimal)(int)usedMemoryPieChart.Angle;
+			pieChartNumericUpDown.Value = (decimal)usedMemoryPieChart.ColorAlpha;
+			labelsPositionComboBox.SelectedIndex = (int)usedMemoryPieChart.ShadowStyle;
 			// Overwritten by slice 1's format a few lines below. Only the final assignment reaches
 			// the editor.
-			pieChartValueFormat.Text = pieChartGauge.Slices[0].ValueFormat;
-			pieChartUsageColor.Color = pieChartGauge.Slices[1].Color;
-			pieChartUsageOffset.Value = (decimal)pieChartGauge.Slices[1].Offset;
-			pieChartColor.Color = pieChartGauge.TextColor;
-			pieChartColorType.SelectedIndex = (pieChartGauge.AllowText ? 0 : 1);
-			pieChartValueFormat.Text = pieChartGauge.Slices[1].ValueFormat;
+			pieChartTextBox.Text = usedMemoryPieChart.Slices[0].ValueFormat;
+			usedColorPicker.Color = usedMemoryPieChart.Slices[1].Color;
+			outerRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[1].Offset;
+			pieChartColorPicker.Color = usedMemoryPieChart.TextColor;
+			pieChartComboBox.SelectedIndex = (usedMemoryPieChart.AllowText ? 0 : 1);
+			pieChartTextBox.Text = usedMemoryPieChart.Slices[1].ValueFormat;
 		}
 
-		internal void SetScaleValues()
+		internal void UpdateScaleControls()
 		{
-			scaleImageSize.Enabled = scaleResultsCheckBox.Checked;
-			scaleEffectType.Enabled = scaleEffectCheckBox.Checked;
-			scaleFieldStyle.Enabled = scaleEnabled.Checked;
-			scaleBackgroundColor.Enabled = scaleEnabled.Checked && scaleFieldStyle.SelectedIndex == 1;
-			// Unlike the other gauges, the scale never sets BackColor from the field style. Only
-			// its own BackgroundColor comes from the editor, while GetScaleImage still keys out
-			// pixel (1, 1) for style 0.
-			scaleMeter.BackgroundColor = scaleGaugeBackgroundColor.Color;
-			scaleMeter.ShadowVisible = (scaleGaugeShadowVisible.SelectedIndex == 0);
-			scaleMeter.ShadowColor = scaleGaugeShadowColor.Color;
-			scaleMeter.MajorLineColor = scaleNumerousColor.Color;
-			scaleMeter.MajorLineLength = (int)scaleNumerousLength.Value;
-			scaleMeter.MajorLineWidth = (int)scaleNumerousWidth.Value;
-			scaleMeter.MinorLineColor = scaleStandardColor.Color;
-			scaleMeter.MinorLineLength = (int)scaleStandardLength.Value;
-			scaleMeter.MinorLineWidth = (int)scaleStandardWidth.Value;
-			scaleMeter.NeedleColor = scaleNeedleColor.Color;
-			scaleMeter.NeedleWidth = (int)scaleNeedleWidth.Value;
-			scaleMeter.ValueColor = scaleValueColor.Color;
-			scaleMeter.ValueFormat = scaleValueFormat.Text;
+			scaleSizeBox.Enabled = scaleSizeCheckBox.Checked;
+			scaleResizeComboBox.Enabled = scaleResizeCheckBox.Checked;
+			scaleBgColorTypeComboBox.Enabled = scaleBgColorCheckBox.Checked;
+			scaleBgColorPicker.Enabled = scaleBgColorCheckBox.Checked && scaleBgColorTypeComboBox.SelectedIndex == 1;
+			scaleGauge.BackColor = ((!scaleBgColorCheckBox.Checked) || (scaleBgColorCheckBox.Checked && scaleBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : scaleBgColorPicker.Color);
+			scaleGauge.BackgroundColor = scaleColorPicker1.Color;
+			scaleGauge.ShadowVisible = (scaleComboBox.SelectedIndex == 0);
+			scaleGauge.ShadowColor = scaleColorPicker2.Color;
+			scaleGauge.MajorLineColor = scaleColorPicker3.Color;
+			scaleGauge.MajorLineLength = (int)scaleNumericUpDown1.Value;
+			scaleGauge.MajorLineWidth = (int)scaleNumericUpDown2.Value;
+			scaleGauge.MinorLineColor = scaleColorPicker4.Color;
+			scaleGauge.MinorLineLength = (int)scaleNumericUpDown3.Value;
+			scaleGauge.MinorLineWidth = (int)scaleNumericUpDown4.Value;
+			scaleGauge.NeedleColor = scaleColorPicker5.Color;
+			scaleGauge.NeedleWidth = (int)scaleNumericUpDown5.Value;
+			scaleGauge.ValueColor = scaleColorPicker6.Color;
+			scaleGauge.ValueFormat = scaleTextBox.Text;
 		}
 
-		internal void GetScaleValues()
+		internal void InitScaleControls()
 		{
-			scaleGaugeBackgroundColor.Color = scaleMeter.BackgroundColor;
-			scaleGaugeShadowVisible.SelectedIndex = (scaleMeter.ShadowVisible ? 0 : 1);
-			scaleGaugeShadowColor.Color = scaleMeter.ShadowColor;
-			scaleNumerousColor.Color = scaleMeter.MajorLineColor;
-			scaleNumerousLength.Value = (decimal)scaleMeter.MajorLineLength;
-			scaleNumerousWidth.Value = (decimal)scaleMeter.MajorLineWidth;
-			scaleStandardColor.Color = scaleMeter.MinorLineColor;
-			scaleStandardLength.Value = (decimal)scaleMeter.MinorLineLength;
-			scaleStandardWidth.Value = (decimal)scaleMeter.MinorLineWidth;
-			scaleNeedleColor.Color = scaleMeter.NeedleColor;
-			scaleNeedleWidth.Value = (decimal)scaleMeter.NeedleWidth;
-			scaleValueColor.Color = scaleMeter.ValueColor;
-			scaleValueFormat.Text = scaleMeter.ValueFormat;
+			scaleColorPicker1.Color = scaleGauge.BackgroundColor;
+			scaleComboBox.SelectedIndex = (scaleGauge.ShadowVisible ? 0 : 1);
+			scaleColorPicker2.Color = scaleGauge.ShadowColor;
+			scaleColorPicker3.Color = scaleGauge.MajorLineColor;
+			scaleNumericUpDown1.Value = (decimal)scaleGauge.MajorLineLength;
+			scaleNumericUpDown2.Value = (decimal)scaleGauge.MajorLineWidth;
+			scaleColorPicker4.Color = scaleGauge.MinorLineColor;
+			scaleNumericUpDown3.Value = (decimal)scaleGauge.MinorLineLength;
+			scaleNumericUpDown4.Value = (decimal)scaleGauge.MinorLineWidth;
+			scaleColorPicker5.Color = scaleGauge.NeedleColor;
+			scaleNumericUpDown5.Value = (decimal)scaleGauge.NeedleWidth;
+			scaleColorPicker6.Color = scaleGauge.ValueColor;
+			scaleTextBox.Text = scaleGauge.ValueFormat;
 		}
 
-		internal void SetProgressBarValues()
+		internal void UpdateSlideBarControls()
 		{
-			progressBarImageSize.Enabled = progressBarResultsCheckBox.Checked;
-			progressBarEffectType.Enabled = progressBarEffectCheckBox.Checked;
-			progressBarFieldStyle.Enabled = progressBarEnabled.Checked;
-			progressBarBackgroundColor.Enabled = progressBarEnabled.Checked && progressBarFieldStyle.SelectedIndex == 1;
-			progressBarGauge.BackColor = ((!progressBarEnabled.Checked) || (progressBarEnabled.Checked && progressBarFieldStyle.SelectedIndex == 0) ? Color.Transparent : progressBarBackgroundColor.Color);
-			progressBarGauge.ProgressColor = (HorizontalProgressBar.ForegroundColorType)progressBarColor.SelectedIndex;
-			progressBarGauge.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)progressBarStockType.SelectedIndex;
-			progressBarGauge.Style = (HorizontalProgressBar.StyleType)progressBarType.SelectedIndex;
-			progressBarGauge.BorderColor = progressBarOutlineColor.Color;
-			progressBarGauge.BorderWidth = (int)progressBarWidth.Value;
-			progressBarGauge.ValueColor = progressBarValueColor.Color;
-			progressBarGauge.ShowValue = (progressBarHowShow.SelectedIndex == 0);
-			progressBarGauge.ValueFormat = progressBarValueFormat.Text;
+			progressBarSizeBox.Enabled = progressBarSizeCheckBox.Checked;
+			progressBarResizeComboBox.Enabled = progressBarResizeCheckBox.Checked;
+			progressBarBgColorTypeComboBox.Enabled = progressBarBgColorCheckBox.Checked;
+			progressBarBgColorPicker.Enabled = progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 1;
+			horizontalProgressBarClocksUsage.BackColor = ((!progressBarBgColorCheckBox.Checked) || (progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : progressBarBgColorPicker.Color);
+			horizontalProgressBarClocksUsage.ProgressColor = (HorizontalProgressBar.ForegroundColorType)systemUsageClocksStateComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)systemUsageClocksIntervalComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.Style = (HorizontalProgressBar.StyleType)systemUsageClocksValueLengthComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.BorderColor = systemUsageClocksColorPicker.Color;
+			horizontalProgressBarClocksUsage.BorderWidth = (int)systemUsageClocksIntervalsNumericUpDown.Value;
+			horizontalProgressBarClocksUsage.ValueColor = systemUsageClocksBackgroundColorPicker.Color;
+			horizontalProgressBarClocksUsage.ShowValue = (systemUsageClocksComboBox1.SelectedIndex == 0);
+			horizontalProgressBarClocksUsage.ValueFormat = systemUsageClocksPostValueTextBox.Text;
 		}
 
-		internal void GetProgressBarValues()
+		internal void InitSlideBarControls()
 		{
-			progressBarBackgroundColor.Color = progressBarGauge.BackColor;
-			progressBarColor.SelectedIndex = (int)progressBarGauge.ProgressColor;
-			progressBarStockType.SelectedIndex = (int)progressBarGauge.BackgroundColor;
-			progressBarType.SelectedIndex = (int)progressBarGauge.Style;
-			progressBarOutlineColor.Color = progressBarGauge.BorderColor;
-			progressBarWidth.Value = (decimal)progressBarGauge.BorderWidth;
-			progressBarValueColor.Color = progressBarGauge.ValueColor;
-			progressBarHowShow.SelectedIndex = (progressBarGauge.ShowValue ? 0 : 1);
-			progressBarValueFormat.Text = progressBarGauge.ValueFormat;
+			progressBarBgColorPicker.Color = horizontalProgressBarClocksUsage.BackColor;
+			systemUsageClocksStateComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.ProgressColor;
+			systemUsageClocksIntervalComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.BackgroundColor;
+			systemUsageClocksValueLengthComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.Style;
+			systemUsageClocksColorPicker.Color = horizontalProgressBarClocksUsage.BorderColor;
+			systemUsageClocksIntervalsNumericUpDown.Value = (decimal)horizontalProgressBarClocksUsage.BorderWidth;
+			systemUsageClocksBackgroundColorPicker.Color = horizontalProgressBarClocksUsage.ValueColor;
+			systemUsageClocksComboBox1.SelectedIndex = (horizontalProgressBarClocksUsage.ShowValue ? 0 : 1);
+			systemUsageClocksPostValueTextBox.Text = horizontalProgressBarClocksUsage.ValueFormat;
 		}
 
-		internal void SetDigitalNumberLabelValues()
+		internal void UpdateDigitalComponentsControls()
 		{
-			digitalNumberLabelImageSize.Enabled = digitalNumberLabelResultsCheckBox.Checked;
-			digitalNumberLabelEffectType.Enabled = digitalNumberLabelEffectCheckBox.Checked;
-			digitalNumberLabelFieldStyle.Enabled = digitalNumberLabelEnabled.Checked;
-			digitalNumberLabelBackgroundColor.Enabled = digitalNumberLabelEnabled.Checked && digitalNumberLabelFieldStyle.SelectedIndex == 1;
-			digitalNumberLabel.BackColor = ((!digitalNumberLabelEnabled.Checked) || (digitalNumberLabelEnabled.Checked && digitalNumberLabelFieldStyle.SelectedIndex == 0) ? Color.Transparent : digitalNumberLabelBackgroundColor.Color);
-			digitalNumberLabel.LabelColor = digitalNumberLabelTextColor.Color;
-			digitalNumberLabel.LabelDimmedColor = digitalNumberLabelOutlineColor.Color;
-			digitalNumberLabel.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalNumberLabelFontStyle.SelectedIndex;
+			digitalComponentsSizeBox.Enabled = digitalComponentsSizeCheckBox.Checked;
+			digitalComponentsResizeComboBox.Enabled = digitalComponentsResizeCheckBox.Checked;
+			digitalComponentsBgColorTypeComboBox.Enabled = digitalComponentsBgColorCheckBox.Checked;
+			digitalComponentsBgColorPicker.Enabled = digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 1;
+			digitalNumberLabel4.BackColor = ((!digitalComponentsBgColorCheckBox.Checked) || (digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : digitalComponentsBgColorPicker.Color);
+			digitalNumberLabel4.LabelColor = slides1Color.Color;
+			digitalNumberLabel4.LabelDimmedColor = slides3Color.Color;
+			digitalNumberLabel4.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalComponentsComboBox.SelectedIndex;
 		}
 
-		internal void GetDigitalNumberLabelValues()
+		internal void InitDigitalComponentsControls()
 		{
-			digitalNumberLabelBackgroundColor.Color = digitalNumberLabel.BackColor;
-			digitalNumberLabelTextColor.Color = digitalNumberLabel.LabelColor;
-			digitalNumberLabelOutlineColor.Color = digitalNumberLabel.LabelDimmedColor;
-			digitalNumberLabelFontStyle.SelectedIndex = (int)digitalNumberLabel.LabelStyle;
+			digitalComponentsBgColorPicker.Color = digitalNumberLabel4.BackColor;
+			slides1Color.Color = digitalNumberLabel4.LabelColor;
+			slides3Color.Color = digitalNumberLabel4.LabelDimmedColor;
+			digitalComponentsComboBox.SelectedIndex = (int)digitalNumberLabel4.LabelStyle;
 		}
 
-		internal void SetDigitalTextLabelValues()
+		internal void UpdateSystemUsageClocksControls()
 		{
-			textLabelImageSize.Enabled = textLabelResultsCheckBox.Checked;
-			textLabelEffectType.Enabled = textLabelEffectCheckBox.Checked;
-			textLabelFieldStyle.Enabled = textLabelEnabled.Checked;
-			textLabelBackgroundColor.Enabled = textLabelEnabled.Checked && textLabelFieldStyle.SelectedIndex == 1;
-			textLabel.BackColor = ((!textLabelEnabled.Checked) || (textLabelEnabled.Checked && textLabelFieldStyle.SelectedIndex == 0) ? Color.Transparent : textLabelBackgroundColor.Color);
-			textLabel.LabelColor = textLabelTextColor.Color;
-			textLabel.LabelDimmedColor = textLabelOutlineColor.Color;
-			textLabel.LabelStyle = (DigitalTextLabel.LabelStyleType)textLabelFontStyle.SelectedIndex;
-			textLabel.LabelFillStyle = (DigitalTextLabel.FillStyleType)textLabelScreenStyle.SelectedIndex;
+			systemUsageClocksSizeBox.Enabled = systemUsageClocksSizeCheckBox.Checked;
+			systemUsageClocksResizeComboBox.Enabled = systemUsageClocksResizeCheckBox.Checked;
+			systemUsageClocksBgColorTypeComboBox.Enabled = systemUsageClocksBgColorCheckBox.Checked;
+			systemUsageClocksBgColorPicker.Enabled = systemUsageClocksBgColorCheckBox.Checked && systemUsageClocksBgColorTypeComboBox.SelectedIndex == 1;
+			digitalTextLabel.BackColor = ((!systemUsageClocksBgColorCheckBox.Checked) || (systemUsageClocksBgColorCheckBox.Checked && systemUsageClocksBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : systemUsageClocksBgColorPicker.Color);
+			digitalTextLabel.LabelColor = systemUsageClocksColorPicker1.Color;
+			digitalTextLabel.LabelDimmedColor = systemUsageClocksColorPicker2.Color;
+			digitalTextLabel.LabelStyle = (DigitalTextLabel.LabelStyleType)systemUsageClocksComboBox2.SelectedIndex;
+			digitalTextLabel.LabelFillStyle = (DigitalTextLabel.FillStyleType)systemUsageClocksComboBox3.SelectedIndex;
 		}
 
-		internal void GetDigitalTextLabelValues()
+		internal void InitSystemUsageClocksControls()
 		{
-			textLabelBackgroundColor.Color = textLabel.BackColor;
-			textLabelTextColor.Color = textLabel.LabelColor;
-			textLabelOutlineColor.Color = textLabel.LabelDimmedColor;
-			textLabelFontStyle.SelectedIndex = (int)textLabel.LabelStyle;
-			textLabelScreenStyle.SelectedIndex = (int)textLabel.LabelFillStyle;
+			systemUsageClocksBgColorPicker.Color = digitalTextLabel.BackColor;
+			systemUsageClocksColorPicker1.Color = digitalTextLabel.LabelColor;
+			systemUsageClocksColorPicker2.Color = digitalTextLabel.LabelDimmedColor;
+			systemUsageClocksComboBox2.SelectedIndex = (int)digitalTextLabel.LabelStyle;
+			systemUsageClocksComboBox3.SelectedIndex = (int)digitalTextLabel.LabelFillStyle;
 		}
 
 		#endregion
@@ -327,52 +300,52 @@ namespace HTPCInfoGaugeImageCreator
 		/// </summary>
 		internal Bitmap GetGaugeImage(int gaugeValue)
 		{
-			gauge.Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, gauge.Width, gauge.Height);
+			testGauge.Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, testGauge.Width, testGauge.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			gauge.DrawToBitmap(bitmap, rectangle);
-			if(transparencyCheckBox.Checked && transparencyStyle.SelectedIndex == 0)
+			testGauge.DrawToBitmap(bitmap, rectangle);
+			if(gaugeBgColorCheckBox.Checked && gaugeBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				// The pixel at (1, 1) stands in for the background colour. Every pixel of that
 				// exact colour becomes transparent, including any inside the gauge itself. The
 				// bitmap must be at least 2 by 2 pixels or GetPixel throws.
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(effectCheckBox.Checked)
+			if(gaugeResizeCheckBox.Checked)
 			{
 				// AddImageEffect and ResizeImage may return a new image, so the result replaces
 				// the local reference. The earlier bitmap is not disposed here.
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)effectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)gaugeResizeComboBox.SelectedIndex, 1f);
 			}
-			if(resultsCheckBox.Checked)
+			if(gaugeSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, imageSize.GetFieldValue(0), imageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, gaugeSizeBox.GetFieldValue(0), gaugeSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
 
 		internal Bitmap GetDigitalNumberLabelImage(int gaugeValue)
 		{
-			// The level is mapped through GetOffsetValue using the chosen OffsetType before
+			// The level is mapped through GetVisibleText using the chosen Globals.TextBoxNumberValueFormatType before
 			// display. The label therefore need not show the raw 0 to 100 level.
-			digitalNumberLabel.Value = GetOffsetValue(gaugeValue, (OffsetType)digitalNumberLabelOffsetType.SelectedIndex);
-			Rectangle rectangle = new Rectangle(0, 0, digitalNumberLabel.Width, digitalNumberLabel.Height);
+			digitalNumberLabel4.Value = GetVisibleText(gaugeValue, (Globals.TextBoxNumberValueFormatType)digitalComponentsValueFormatComboBox.SelectedIndex);
+			Rectangle rectangle = new Rectangle(0, 0, digitalNumberLabel4.Width, digitalNumberLabel4.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			digitalNumberLabel.DrawToBitmap(bitmap, rectangle);
+			digitalNumberLabel4.DrawToBitmap(bitmap, rectangle);
 			// The background is keyed out only when the field is enabled and style 0 is selected.
-			// This matches SetDigitalNumberLabelValues, where that combination sets the back
+			// This matches UpdateDigitalComponentsControls, where that combination sets the back
 			// colour to Transparent, so pixel (1, 1) holds the form's drawn background.
-			if(digitalNumberLabelEnabled.Checked && digitalNumberLabelFieldStyle.SelectedIndex == 0)
+			if(digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(digitalNumberLabelEffectCheckBox.Checked)
+			if(digitalComponentsResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)digitalNumberLabelEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)digitalComponentsResizeComboBox.SelectedIndex, 1f);
 			}
-			if(digitalNumberLabelResultsCheckBox.Checked)
+			if(digitalComponentsSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, digitalNumberLabelImageSize.GetFieldValue(0), digitalNumberLabelImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, digitalComponentsSizeBox.GetFieldValue(0), digitalComponentsSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
@@ -381,21 +354,21 @@ namespace HTPCInfoGaugeImageCreator
 		{
 			// The displayed text is the offset value followed by the KilowattsProperty suffix, so
 			// the unit is part of every rendered frame.
-			textLabel.Value = GetOffsetValue(gaugeValue, (OffsetType)textLabelOffsetType.SelectedIndex) + AppResources.KilowattsProperty;
-			Rectangle rectangle = new Rectangle(0, 0, textLabel.Width, textLabel.Height);
+			digitalTextLabel.Value = GetVisibleText(gaugeValue, (Globals.TextBoxNumberValueFormatType)systemUsageClocksValueFormatComboBox.SelectedIndex) + AppResources.KilowattsProperty;
+			Rectangle rectangle = new Rectangle(0, 0, digitalTextLabel.Width, digitalTextLabel.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			textLabel.DrawToBitmap(bitmap, rectangle);
-			if(textLabelEnabled.Checked && textLabelFieldStyle.SelectedIndex == 0)
+			digitalTextLabel.DrawToBitmap(bitmap, rectangle);
+			if(systemUsageClocksBgColorCheckBox.Checked && systemUsageClocksBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(textLabelEffectCheckBox.Checked)
+			if(systemUsageClocksResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)textLabelEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)systemUsageClocksResizeComboBox.SelectedIndex, 1f);
 			}
-			if(textLabelResultsCheckBox.Checked)
+			if(systemUsageClocksSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, textLabelImageSize.GetFieldValue(0), textLabelImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, systemUsageClocksSizeBox.GetFieldValue(0), systemUsageClocksSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
@@ -404,85 +377,85 @@ namespace HTPCInfoGaugeImageCreator
 		{
 			// The pie holds two slices that always sum to 100. For example, gaugeValue 30 gives
 			// slice 0 a value of 70 and slice 1 a value of 30.
-			pieChartGauge.Slices[0].Value = 100 - gaugeValue;
-			pieChartGauge.Slices[1].Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, pieChartGauge.Width, pieChartGauge.Height);
+			usedMemoryPieChart.Slices[0].Value = 100 - gaugeValue;
+			usedMemoryPieChart.Slices[1].Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, usedMemoryPieChart.Width, usedMemoryPieChart.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			pieChartGauge.DrawToBitmap(bitmap, rectangle);
-			if(pieChartEnabled.Checked && pieChartFieldStyle.SelectedIndex == 0)
+			usedMemoryPieChart.DrawToBitmap(bitmap, rectangle);
+			if(pieChartBgColorCheckBox.Checked && pieChartBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(pieChartEffectCheckBox.Checked)
+			if(pieChartResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)pieChartEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)pieChartResizeComboBox.SelectedIndex, 1f);
 			}
-			if(pieChartResultsCheckBox.Checked)
+			if(pieChartSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, pieChartImageSize.GetFieldValue(0), pieChartImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, pieChartSizeBox.GetFieldValue(0), pieChartSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
 
 		internal Bitmap GetScaleImage(int gaugeValue)
 		{
-			scaleMeter.Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, scaleMeter.Width, scaleMeter.Height);
+			scaleGauge.Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, scaleGauge.Width, scaleGauge.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			scaleMeter.DrawToBitmap(bitmap, rectangle);
-			if(scaleEnabled.Checked && scaleFieldStyle.SelectedIndex == 0)
+			scaleGauge.DrawToBitmap(bitmap, rectangle);
+			if(scaleBgColorCheckBox.Checked && scaleBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(scaleEffectCheckBox.Checked)
+			if(scaleResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)scaleEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)scaleResizeComboBox.SelectedIndex, 1f);
 			}
-			if(scaleResultsCheckBox.Checked)
+			if(scaleSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, scaleImageSize.GetFieldValue(0), scaleImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, scaleSizeBox.GetFieldValue(0), scaleSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		} 
 
 		internal Bitmap GetProgressBarImage(int gaugeValue)
 		{
-			progressBarGauge.Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, progressBarGauge.Width, progressBarGauge.Height);
+			horizontalProgressBarClocksUsage.Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, horizontalProgressBarClocksUsage.Width, horizontalProgressBarClocksUsage.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			progressBarGauge.DrawToBitmap(bitmap, rectangle);
-			if(progressBarEnabled.Checked && progressBarFieldStyle.SelectedIndex == 0)
+			horizontalProgressBarClocksUsage.DrawToBitmap(bitmap, rectangle);
+			if(progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(progressBarEffectCheckBox.Checked)
+			if(progressBarResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)progressBarEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)progressBarResizeComboBox.SelectedIndex, 1f);
 			}
-			if(progressBarResultsCheckBox.Checked)
+			if(progressBarSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, progressBarImageSize.GetFieldValue(0), progressBarImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, progressBarSizeBox.GetFieldValue(0), progressBarSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
 
 		internal Bitmap GetCircularImage(int gaugeValue)
 		{
-			circularGauge.Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, circularGauge.Width, circularGauge.Height);
+			circularProgressBar.Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, circularProgressBar.Width, circularProgressBar.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			circularGauge.DrawToBitmap(bitmap, rectangle);
-			if(circularEnabled.Checked && circularFieldStyle.SelectedIndex == 0)
+			circularProgressBar.DrawToBitmap(bitmap, rectangle);
+			if(circularProgressBgColorCheckBox.Checked && circularProgressBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));
 			}
-			if(circularEffectCheckBox.Checked)
+			if(circularProgressResizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)circularEffectType.SelectedIndex, 1f);
+				bitmap = (Bitmap)SystemHandler.AddImageEffect(bitmap, (SystemHandler.ImageEffectType)circularProgressResizeComboBox.SelectedIndex, 1f);
 			}
-			if(circularResultsCheckBox.Checked)
+			if(circularProgressSizeCheckBox.Checked)
 			{
-				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, circularImageSize.GetFieldValue(0), circularImageSize.GetFieldValue(1));
+				bitmap = (Bitmap)SystemHandler.ResizeImage(bitmap, circularProgressSizeBox.GetFieldValue(0), circularProgressSizeBox.GetFieldValue(1));
 			}
 			return bitmap;
 		}
@@ -492,21 +465,21 @@ namespace HTPCInfoGaugeImageCreator
 		#region Main Right Click Menu
 
 		/// <summary>
-		/// Writes one PNG per level from 0 to 100 into AppSettings.ImagePath. Yes steps by 1,
+		/// Writes one PNG per level from 0 to 100 into Globals.Settings.ImagePath. Yes steps by 1,
 		/// giving 101 files. No steps by 5, giving 21 files (0, 5, ..., 100). Cancel writes
-		/// nothing. When ImageType is Composite, nothing is rendered and an error message is shown
+		/// nothing. When GetSelectedTab is None, nothing is rendered and an error message is shown
 		/// instead.
 		/// </summary>
 		internal void SaveAllFiles()
 		{
-			if(ImageType() != ImageTypeType.Composite)
+			if(GetSelectedTab() != Globals.TabPageType.None)
 			{
 				DialogResult action = MessageBox.Show(AppResources.AllImagesOrJustOneImageProperty, AppResources.ProductTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 				if(action != DialogResult.Cancel)
 				{
 					Cursor = Cursors.WaitCursor;
 					// Placeholder so that image is never unassigned before the switch. If
-					// ImageType matches no case, this same 1x1 bitmap is saved for that level.
+					// GetSelectedTab matches no case, this same 1x1 bitmap is saved for that level.
 					Bitmap image = new Bitmap(1, 1);
 					bool errorOccured = false;
 					
@@ -520,32 +493,32 @@ namespace HTPCInfoGaugeImageCreator
 							// The progress bar is refreshed inside the loop because the long run
 							// blocks the UI thread. Without Refresh, no repaint happens until the
 							// loop ends.
-							imageProgressBar.Value = i;
-							imageProgressBar.Refresh();
-							// ImageType() is re-read on every pass instead of being cached. It
+							testProgress.Value = i;
+							testProgress.Refresh();
+							// GetSelectedTab() is re-read on every pass instead of being cached. It
 							// must not change during the loop, or the saved files will mix gauge
 							// kinds.
-							switch(ImageType())
+							switch(GetSelectedTab())
 							{
-								case ImageTypeType.Gauge:
+								case Globals.TabPageType.SimpleGauge:
 									image = GetGaugeImage(i);
 									break;
-								case ImageTypeType.Circular:
+								case Globals.TabPageType.CircularProgressBar:
 									image = GetCircularImage(i);
 									break;
-								case ImageTypeType.PieChart:
+								case Globals.TabPageType.FlatPieChart:
 									image = GetPieChartImage(i);
 									break;
-								case ImageTypeType.Scale:
+								case Globals.TabPageType.Scale:
 									image = GetScaleImage(i);
 									break;
-								case ImageTypeType.ProgressBar:
+								case Globals.TabPageType.SlideBar:
 									image = GetProgressBarImage(i);
 									break;
-								case ImageTypeType.DigitalNumberLabel:
+								case Globals.TabPageType.DigitalComponents:
 									image = GetDigitalNumberLabelImage(i);
 									break;
-								case ImageTypeType.DigitalTextLabel:
+								case Globals.TabPageType.SystemUsageClocks:
 									image = GetDigitalTextLabelImage(i);
 									break;
 							}
@@ -554,13 +527,13 @@ namespace HTPCInfoGaugeImageCreator
 								// ImageLevelProperty is a format string. Argument 0 is the folder
 								// and argument 1 is the level, so each level writes its own file
 								// name and overwrites any earlier file with that name.
-								image.Save(String.Format(AppResources.ImageLevelProperty, AppSettings.ImagePath, i), System.Drawing.Imaging.ImageFormat.Png);
+								image.Save(String.Format(AppResources.ImageLevelProperty, Globals.Settings.ImagePath, i), System.Drawing.Imaging.ImageFormat.Png);
 							}
 						}
 					}
 					catch
 					{
-						imageProgressBar.State = HorizontalProgressBar.StateType.Error;
+						testProgress.State = HorizontalProgressBar.StateType.Error;
 						errorOccured = true;
 					}
 					Cursor = Cursors.Arrow;
@@ -575,17 +548,17 @@ namespace HTPCInfoGaugeImageCreator
 					
 					// Setting gauge values and rendering changes the live controls. This block
 					// reloads the settings and reads every gauge back into its editor controls so
-					// that the form shows the stored state again. Order matters: GetSettings runs
-					// before the Get*Values calls.
-					GetSettings();
-					Transparency();
-					GetCircularValues();
-					GetPieChartValues();
-					GetScaleValues();
-					GetProgressBarValues();
-					GetDigitalNumberLabelValues();
-					GetDigitalTextLabelValues();
-					UpdateText();
+					// that the form shows the stored state again. Order matters: UpdateControls runs
+					// before the Init*Controls calls.
+					UpdateControls();
+					InitGaugeControls();
+					InitCircularProgressBarControls();
+					InitFlatPieChartControls();
+					InitScaleControls();
+					InitSlideBarControls();
+					InitDigitalComponentsControls();
+					InitSystemUsageClocksControls();
+					UpdateValues();
 				}
 			}
 			else

@@ -367,6 +367,14 @@ namespace HTPCInfoGaugeImageCreator
     //void InitializeTitle()
 
     /// <summary>
+    /// Shows the product title in the form's caption.
+    /// </summary>
+    static void UpdateTitle(Form form)
+    {
+      form.Text = AppResources.ProductTitle;
+    }
+
+    /// <summary>
     /// Inits the controls.
     /// </summary>
     void InitializeControls()
@@ -485,7 +493,7 @@ namespace HTPCInfoGaugeImageCreator
     /// <returns></returns>
     string ExamineDirectory(string dialogFilter)
     {
-      // Returns the chosen file name in lower case, or an empty string if the dialog is cancelled.
+      // Returns the chosen file name as chosen, or an empty string if the dialog is cancelled.
       // Callers treat an empty result as "nothing chosen".
       OpenFileDialog openFileDialog = new OpenFileDialog();
       openFileDialog.Filter = dialogFilter;
@@ -493,10 +501,8 @@ namespace HTPCInfoGaugeImageCreator
       {
         return string.Empty;
       }
-      
-      // Lower-casing keeps later string comparisons on the path consistent. Paths on Windows are
-      // case-insensitive, so the file still resolves.
-      return openFileDialog.FileName.ToLower();
+
+      return openFileDialog.FileName;
     }
     //string ExamineDirectory(string dialogFilter)
 
@@ -506,8 +512,8 @@ namespace HTPCInfoGaugeImageCreator
     /// <returns></returns>
     string ExaminePath()
     {
-      // Browsing starts at the computer root. Like ExamineDirectory, this returns a lower-cased
-      // path, or an empty string on cancel.
+      // Browsing starts at the computer root. Like ExamineDirectory, this returns the path as
+      // chosen, or an empty string on cancel.
       FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
       folderBrowserDialog.RootFolder = Environment.SpecialFolder.MyComputer;
       if (folderBrowserDialog.ShowDialog() != DialogResult.OK)
@@ -515,7 +521,7 @@ namespace HTPCInfoGaugeImageCreator
         return string.Empty;
       }
 
-      return folderBrowserDialog.SelectedPath.ToLower();
+      return folderBrowserDialog.SelectedPath;
     }
     #endregion
 
@@ -525,7 +531,7 @@ namespace HTPCInfoGaugeImageCreator
       switch (tbNumberValueFormatType)
       {
         case Globals.TextBoxNumberValueFormatType.Clock:
-          return value.ToString(CultureInfo.InvariantCulture) + (value < 10 ? "0" : (value < 100 ? "" : string.Empty));
+          return (value < 10 ? "0" : (value < 100 ? "" : string.Empty)) + value.ToString(CultureInfo.InvariantCulture);
         case Globals.TextBoxNumberValueFormatType.GrayNumber:
           // D3 pads to at least three digits and never truncates. Example: 7 becomes "007", 42
           // becomes "042", and 1234 stays "1234".
@@ -549,7 +555,7 @@ namespace HTPCInfoGaugeImageCreator
     {
       // Globals.Settings is shared by the whole form. Every later initialisation step reads it, so
       // it must be assigned first.
-      Globals.Settings = GaugeCreatorSettings.Read();
+      Globals.Settings = GaugeCreatorSettings.LoadSettings();
     }
     //void InitializeSettings()
 
@@ -558,7 +564,7 @@ namespace HTPCInfoGaugeImageCreator
     /// </summary>
     void WriteSettings()
     {
-      Globals.Settings.Write();
+      Globals.Settings.SaveSettings();
     }
     //void WriteSettings() 
     #endregion
@@ -826,6 +832,19 @@ namespace HTPCInfoGaugeImageCreator
 
 
     #region events...
+
+    /// <summary>
+    /// Refreshes the selected tab's preview when one of its editors or its value slider changes.
+    /// Until the form is created, the constructor fills the editors from the previews, which must
+    /// not be pushed back.
+    /// </summary>
+    void OnEditorChanged(object sender, EventArgs e)
+    {
+      if (Created)
+      {
+        UpdateControls(GetSelectedTab());
+      }
+    }
     #endregion
   }
 }
