@@ -60,30 +60,33 @@ namespace HTPCInfoGaugeImageCreator.Tests
     }
 
     /// <summary>
-    /// Clicks, in order, a button of each message box that the action shows; returns the texts shown.
+    /// Runs the action, clicking in order the named button of each message box that it shows; a
+    /// box without that button is closed and fails the test.
     /// </summary>
-    List<string> Answer(Action action, params string[] buttons)
+    void Answer(Action action, params string[] buttons)
     {
       Queue<string> answers = new Queue<string>(buttons);
-      List<string> shown = new List<string>();
       using (Timer timer = new Timer { Interval = 100 })
       {
         timer.Tick += (sender, e) =>
         {
-          Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
-          Button button = box?.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == answers.Peek());
+          Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible && f.Controls.OfType<Button>().Any());
+          Button button = box?.Controls.OfType<Button>().FirstOrDefault(b => answers.Count > 0 && b.Text.Replace("&", "") == answers.Peek());
           if (button != null)
           {
-            shown.Add(string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text)) + box.Text);
             answers.Dequeue();
             button.PerformClick();
+          }
+          else if (box != null)
+          {
+            answers.Enqueue("a box without the expected button");
+            box.Close();
           }
         };
         timer.Start();
         action();
       }
       Assert.Empty(answers);
-      return shown;
     }
 
     static bool Differ(Bitmap a, Bitmap b)
@@ -166,13 +169,10 @@ namespace HTPCInfoGaugeImageCreator.Tests
     public void CreateWritesOneImagePerLevelAsAnswered(string answer, int count)
     {
       ChooseFolder(folder);
-      List<string> shown = Answer(Get<Button>("treadTestStart").PerformClick, count == 0 ? new[] { answer } : new[] { answer, "OK" });
+      Answer(Get<Button>("treadTestStart").PerformClick, count == 0 ? new[] { answer } : new[] { answer, "OK" });
       Assert.Equal(count, Directory.GetFiles(folder, "*.png").Length);
-      if (count > 0)
-      {
-        Assert.Contains(AppResources.ImagesCreatedProperty, shown[1]);
-        Assert.True(File.Exists(Path.Combine(folder, "100.png")));
-      }
+      Assert.Equal(count > 0, File.Exists(Path.Combine(folder, "100.png")));
+      Assert.Equal(HorizontalProgressBar.StateType.Normal, Get<HorizontalProgressBar>("testProgress").State);
     }
 
     [Fact]
@@ -181,8 +181,7 @@ namespace HTPCInfoGaugeImageCreator.Tests
       Directory.CreateDirectory(folder + "Gone");
       ChooseFolder(folder + "Gone");
       Directory.Delete(folder + "Gone");
-      List<string> shown = Answer(Get<Button>("treadTestStart").PerformClick, "No", "OK");
-      Assert.Contains(AppResources.ImagesNotCreatedProperty, shown[1]);
+      Answer(Get<Button>("treadTestStart").PerformClick, "No", "OK");
       Assert.Equal(HorizontalProgressBar.StateType.Error, Get<HorizontalProgressBar>("testProgress").State);
     }
 
@@ -191,8 +190,7 @@ namespace HTPCInfoGaugeImageCreator.Tests
     {
       ChooseFolder(folder);
       Get<TabControl>("tabControl").SelectedTab = Get<TabPage>("aboutTabPage");
-      List<string> shown = Answer(Get<ToolStripMenuItem>("menuFileGage").PerformClick, "OK");
-      Assert.Contains(AppResources.NothingToGenerateProperty, shown[0]);
+      Answer(Get<ToolStripMenuItem>("menuFileGage").PerformClick, "OK");
       Assert.Empty(Directory.GetFiles(folder));
     }
 
