@@ -218,6 +218,15 @@ namespace HTPCInfoGaugeImageCreator.Tests
     }
 
     [Fact]
+    public void TheScaleTakesItsBackgroundColourLikeTheOtherTabs()
+    {
+      Get<TabControl>("tabControl").SelectedTab = Get<TabPage>("scaleTabPage");
+      Get<ComboBox>("scaleBgColorTypeComboBox").SelectedIndex = 1;
+      Get<ColorPicker>("scaleBgColorPicker").Color = Color.Blue;
+      Assert.Equal(Color.Blue.ToArgb(), form.GetScaleImage(40).GetPixel(1, 1).ToArgb());
+    }
+
+    [Fact]
     public void ClosingWritesTheSettingsAndTheNextStartReadsThemBack()
     {
       ChooseFolder(folder);
