@@ -547,7 +547,7 @@ namespace HTPCInfoGaugeImageCreator
 					}
 					
 					// Setting gauge values and rendering changes the live controls. This block
-					// reloads the settings and reads every gauge back into its editor controls so
+					// refreshes the create commands and reads every gauge back into its editor controls so
 					// that the form shows the stored state again. Order matters: UpdateControls runs
 					// before the Init*Controls calls.
 					UpdateControls();

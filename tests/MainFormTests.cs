@@ -38,6 +38,7 @@ namespace HTPCInfoGaugeImageCreator.Tests
     {
       form.Dispose();
       Directory.Delete(folder, true);
+      File.Delete(Settings.GetSettingsFilePath());
     }
 
     T Get<T>(string name)
@@ -55,8 +56,9 @@ namespace HTPCInfoGaugeImageCreator.Tests
     /// </summary>
     void ChooseFolder(string path)
     {
-      Get<TextBox>("pathTextBox").Text = path;
-      typeof(HTPCInfoGaugeImageCreatorMainForm).GetMethod("OnSourceTextBoxLeave", Members).Invoke(form, new object[] { form, EventArgs.Empty });
+      form.ActiveControl = Get<TextBox>("pathTextBox");
+      form.ActiveControl.Text = path;
+      form.ActiveControl = Get<Button>("browseButton");
     }
 
     /// <summary>
