@@ -498,6 +498,7 @@ namespace HTPCInfoGaugeImageCreator
 							// GetSelectedTab() is re-read on every pass instead of being cached. It
 							// must not change during the loop, or the saved files will mix gauge
 							// kinds.
+							Bitmap previous = image;
 							switch(GetSelectedTab())
 							{
 								case Globals.TabPageType.SimpleGauge:
@@ -522,6 +523,10 @@ namespace HTPCInfoGaugeImageCreator
 									image = GetDigitalTextLabelImage(i);
 									break;
 							}
+							if(image != previous)
+							{
+								previous.Dispose();
+							}
 							if(image != null)
 							{
 								// ImageLevelProperty is a format string. Argument 0 is the folder
@@ -536,6 +541,7 @@ namespace HTPCInfoGaugeImageCreator
 						testProgress.State = HorizontalProgressBar.StateType.Error;
 						errorOccured = true;
 					}
+					image.Dispose();
 					Cursor = Cursors.Arrow;
 					if(!errorOccured)
 					{

@@ -303,12 +303,14 @@ namespace HTPCInfoGaugeImageCreator
                 {
                     global::System.Xml.Serialization.XmlSerializer deserializer = new global::System.Xml.Serialization.XmlSerializer(typeof(HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings));
 
-                    global::System.IO.FileStream fs = new global::System.IO.FileStream(GetSettingsFilePath(), global::System.IO.FileMode.Open);
-                    global::System.Xml.XmlReader reader = global::System.Xml.XmlReader.Create(fs, new global::System.Xml.XmlReaderSettings { DtdProcessing = global::System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
-                    HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings deserialized = (HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings)deserializer.Deserialize(reader);
-                    fs.Close();
+                    using (global::System.IO.FileStream fs = new global::System.IO.FileStream(GetSettingsFilePath(), global::System.IO.FileMode.Open))
+                    {
+                        global::System.Xml.XmlReader reader = global::System.Xml.XmlReader.Create(fs, new global::System.Xml.XmlReaderSettings { DtdProcessing = global::System.Xml.DtdProcessing.Prohibit, XmlResolver = null });
+                        HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings deserialized = (HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings)deserializer.Deserialize(reader);
+                        fs.Close();
 
-                    return deserialized;
+                        return deserialized;
+                    }
                 }
                 catch
                 {
@@ -322,9 +324,11 @@ namespace HTPCInfoGaugeImageCreator
                 {
                     global::System.Xml.Serialization.XmlSerializer serializer = new global::System.Xml.Serialization.XmlSerializer(typeof(HTPCInfoGaugeImageCreatorMainForm.GaugeCreatorSettings));
 
-                    global::System.IO.StreamWriter writer = new System.IO.StreamWriter(GetSettingsFilePath());
-                    serializer.Serialize(writer, this);
-                    writer.Close();
+                    using (global::System.IO.StreamWriter writer = new System.IO.StreamWriter(GetSettingsFilePath()))
+                    {
+                        serializer.Serialize(writer, this);
+                        writer.Close();
+                    }
                 }
                 catch
                 {

@@ -495,14 +495,16 @@ namespace HTPCInfoGaugeImageCreator
     {
       // Returns the chosen file name as chosen, or an empty string if the dialog is cancelled.
       // Callers treat an empty result as "nothing chosen".
-      OpenFileDialog openFileDialog = new OpenFileDialog();
-      openFileDialog.Filter = dialogFilter;
-      if (openFileDialog.ShowDialog() != DialogResult.OK)
+      using (OpenFileDialog openFileDialog = new OpenFileDialog())
       {
-        return string.Empty;
-      }
+        openFileDialog.Filter = dialogFilter;
+        if (openFileDialog.ShowDialog() != DialogResult.OK)
+        {
+          return string.Empty;
+        }
 
-      return openFileDialog.FileName;
+        return openFileDialog.FileName;
+      }
     }
     //string ExamineDirectory(string dialogFilter)
 
@@ -514,14 +516,16 @@ namespace HTPCInfoGaugeImageCreator
     {
       // Browsing starts at the computer root. Like ExamineDirectory, this returns the path as
       // chosen, or an empty string on cancel.
-      FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
-      folderBrowserDialog.RootFolder = Environment.SpecialFolder.MyComputer;
-      if (folderBrowserDialog.ShowDialog() != DialogResult.OK)
+      using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
       {
-        return string.Empty;
-      }
+        folderBrowserDialog.RootFolder = Environment.SpecialFolder.MyComputer;
+        if (folderBrowserDialog.ShowDialog() != DialogResult.OK)
+        {
+          return string.Empty;
+        }
 
-      return folderBrowserDialog.SelectedPath;
+        return folderBrowserDialog.SelectedPath;
+      }
     }
     #endregion
 
@@ -767,12 +771,15 @@ namespace HTPCInfoGaugeImageCreator
         && File.Exists(backgroundGaugeImageTextBox.Text))
       {
         testGauge.BackgroundImageFile = backgroundGaugeImageTextBox.Text;
+        Image previousImage = testGauge.BackgroundImage;
         testGauge.BackgroundImage = Image.FromFile(backgroundGaugeImageTextBox.Text);
+        previousImage?.Dispose();
       }
       else if (string.IsNullOrEmpty(backgroundGaugeImageTextBox.Text)
         && !string.IsNullOrEmpty(testGauge.BackgroundImageFile))
       {
         testGauge.BackgroundImageFile = string.Empty;
+        testGauge.BackgroundImage?.Dispose();
         testGauge.BackgroundImage = null;
       }
     }
