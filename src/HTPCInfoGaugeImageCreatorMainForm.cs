@@ -34,7 +34,7 @@ namespace HTPCInfoGaugeImageCreator
     private Button treadTestStart;
     private SimpleGauge testGauge;
     private Label label2;
-    private ColorPicker bgColorComboBox;
+    private ColorPicker arcColorComboBox;
     private Label label4;
     private Label label5;
     private Label label6;
@@ -42,9 +42,9 @@ namespace HTPCInfoGaugeImageCreator
     private Label label8;
     private Label label9;
     private ColorPicker numbersColorComboBox;
-    private ColorPicker lineIColorComboBox;
-    private ColorPicker lineMColorComboBox;
-    private ColorPicker lineColorComboBox;
+    private ColorPicker linesInterColorComboBox;
+    private ColorPicker linesMinorColorComboBox;
+    private ColorPicker linesMajorColorComboBox;
     private ColorPicker needleColor2ComboBox;
     private ComboBox needleColor1ComboBox;
     private NumericUpDown radiusGaugeNumericUpDown;
@@ -55,18 +55,18 @@ namespace HTPCInfoGaugeImageCreator
     private Label label11;
     private Label label12;
     private Label label13;
-    private NumericUpDown radiusLineNumericUpDown;
-    private NumericUpDown radiusLineIRadiusMNumericUpDown;
+    private NumericUpDown linesMajorOuterRadiusNumericUpDown;
+    private NumericUpDown linesMajorInnerRadiusNumericUpDown;
     private Label label14;
     private Label label15;
-    private NumericUpDown lineMStepNumericUpDown;
-    private NumericUpDown lineIWidthNumericUpDown;
+    private NumericUpDown linesMajorStepNumericUpDown;
+    private NumericUpDown linesMajorWidthNumericUpDown;
     private Label label16;
     private Label label17;
-    private NumericUpDown radiusLineMRadiusINumericUpDown;
-    private NumericUpDown totalLineMTicksNumericUpDown;
-    private NumericUpDown lineMWidthNumericUpDown;
-    private NumericUpDown radiusLineMRadiusIRNumericUpDown;
+    private NumericUpDown linesMinorOuterRadiusNumericUpDown;
+    private NumericUpDown linesMinorTicksNumericUpDown;
+    private NumericUpDown linesMinorWidthNumericUpDown;
+    private NumericUpDown linesMinorInnerRadiusNumericUpDown;
     private Label label18;
     private Label label19;
     private Label label20;
@@ -81,9 +81,9 @@ namespace HTPCInfoGaugeImageCreator
     private ComboBox needleTypeComboBox;
     private Label label28;
     private Label label29;
-    private NumericUpDown radiusLineIRadiusINumericUpDown;
-    private NumericUpDown lineMWidthiNumericUpDown;
-    private NumericUpDown lineMWidthirNumericUpDown;
+    private NumericUpDown linesInterOuterRadiusNumericUpDown;
+    private NumericUpDown linesInterWidthNumericUpDown;
+    private NumericUpDown linesInterInnerRadiusNumericUpDown;
     private Label label30;
     private Label label31;
     private Label label32;
@@ -726,29 +726,29 @@ namespace HTPCInfoGaugeImageCreator
       testGauge.BackColor = (!gaugeBgColorCheckBox.Checked ||
         ((gaugeBgColorCheckBox.Checked && gaugeBgColorTypeComboBox.SelectedIndex == 0))) ? Color.White : gaugeBgColorPicker.Color;
 
-      testGauge.ArcColor = bgColorComboBox.Color;
+      testGauge.ArcColor = arcColorComboBox.Color;
       // The (int) casts truncate the decimal values from the NumericUpDown editors toward zero.
       testGauge.ArcRadius = (int)radiusGaugeNumericUpDown.Value;
       testGauge.ArcAngle = (int)angleNumericUpDown.Value;
       testGauge.ArcWidth = (int)widthGaugeNumericUpDown.Value;
       testGauge.ArcSweep = (int)sweepNumericUpDown.Value;
 
-      testGauge.LinesMajorColor = lineColorComboBox.Color;
-      testGauge.LinesMajorOuterRadius = (int)radiusLineNumericUpDown.Value;
-      testGauge.LinesMajorInnerRadius = (int)radiusLineIRadiusMNumericUpDown.Value;
-      testGauge.LinesMajorWidth = (int)lineIWidthNumericUpDown.Value;
-      testGauge.LinesMajorStep = (int)lineMStepNumericUpDown.Value;
+      testGauge.LinesMajorColor = linesMajorColorComboBox.Color;
+      testGauge.LinesMajorOuterRadius = (int)linesMajorOuterRadiusNumericUpDown.Value;
+      testGauge.LinesMajorInnerRadius = (int)linesMajorInnerRadiusNumericUpDown.Value;
+      testGauge.LinesMajorWidth = (int)linesMajorWidthNumericUpDown.Value;
+      testGauge.LinesMajorStep = (int)linesMajorStepNumericUpDown.Value;
 
-      testGauge.LinesMinorColor = lineMColorComboBox.Color;
-      testGauge.LinesMinorOuterRadius = (int)radiusLineMRadiusINumericUpDown.Value;
-      testGauge.LinesMinorInnerRadius = (int)radiusLineMRadiusIRNumericUpDown.Value;
-      testGauge.LinesMinorWidth = (int)lineMWidthNumericUpDown.Value;
-      testGauge.LinesMinorTicks = (int)totalLineMTicksNumericUpDown.Value;
+      testGauge.LinesMinorColor = linesMinorColorComboBox.Color;
+      testGauge.LinesMinorOuterRadius = (int)linesMinorOuterRadiusNumericUpDown.Value;
+      testGauge.LinesMinorInnerRadius = (int)linesMinorInnerRadiusNumericUpDown.Value;
+      testGauge.LinesMinorWidth = (int)linesMinorWidthNumericUpDown.Value;
+      testGauge.LinesMinorTicks = (int)linesMinorTicksNumericUpDown.Value;
 
-      testGauge.LinesInterColor = lineIColorComboBox.Color;
-      testGauge.LinesInterOuterRadius = (int)radiusLineIRadiusINumericUpDown.Value;
-      testGauge.LinesInterInnerRadius = (int)lineMWidthirNumericUpDown.Value;
-      testGauge.LinesInterWidth = (int)lineMWidthiNumericUpDown.Value;
+      testGauge.LinesInterColor = linesInterColorComboBox.Color;
+      testGauge.LinesInterOuterRadius = (int)linesInterOuterRadiusNumericUpDown.Value;
+      testGauge.LinesInterInnerRadius = (int)linesInterInnerRadiusNumericUpDown.Value;
+      testGauge.LinesInterWidth = (int)linesInterWidthNumericUpDown.Value;
 
       // The combo indices are cast straight to NeedleColorType and NeedleType, so each combo's
       // item order must match its enum.
@@ -790,7 +790,7 @@ namespace HTPCInfoGaugeImageCreator
     void InitGaugeControls()
     {
       gaugeBgColorPicker.Color = testGauge.BackColor;
-      bgColorComboBox.Color = testGauge.ArcColor;
+      arcColorComboBox.Color = testGauge.ArcColor;
       // Setting NumericUpDown.Value outside the editor's Minimum and Maximum throws
       // ArgumentOutOfRangeException, so each editor's range must cover the preview control's
       // default value.
@@ -799,22 +799,22 @@ namespace HTPCInfoGaugeImageCreator
       widthGaugeNumericUpDown.Value = testGauge.ArcWidth;
       sweepNumericUpDown.Value = testGauge.ArcSweep;
 
-      lineColorComboBox.Color = testGauge.LinesMajorColor;
-      radiusLineNumericUpDown.Value = testGauge.LinesMajorOuterRadius;
-      radiusLineIRadiusMNumericUpDown.Value = testGauge.LinesMajorInnerRadius;
-      lineIWidthNumericUpDown.Value = testGauge.LinesMajorWidth;
-      lineMStepNumericUpDown.Value = (decimal)testGauge.LinesMajorStep;
+      linesMajorColorComboBox.Color = testGauge.LinesMajorColor;
+      linesMajorOuterRadiusNumericUpDown.Value = testGauge.LinesMajorOuterRadius;
+      linesMajorInnerRadiusNumericUpDown.Value = testGauge.LinesMajorInnerRadius;
+      linesMajorWidthNumericUpDown.Value = testGauge.LinesMajorWidth;
+      linesMajorStepNumericUpDown.Value = (decimal)testGauge.LinesMajorStep;
 
-      lineMColorComboBox.Color = testGauge.LinesMinorColor;
-      radiusLineMRadiusINumericUpDown.Value = testGauge.LinesMinorOuterRadius;
-      radiusLineMRadiusIRNumericUpDown.Value = testGauge.LinesMinorInnerRadius;
-      lineMWidthNumericUpDown.Value = testGauge.LinesMinorWidth;
-      totalLineMTicksNumericUpDown.Value = testGauge.LinesMinorTicks;
+      linesMinorColorComboBox.Color = testGauge.LinesMinorColor;
+      linesMinorOuterRadiusNumericUpDown.Value = testGauge.LinesMinorOuterRadius;
+      linesMinorInnerRadiusNumericUpDown.Value = testGauge.LinesMinorInnerRadius;
+      linesMinorWidthNumericUpDown.Value = testGauge.LinesMinorWidth;
+      linesMinorTicksNumericUpDown.Value = testGauge.LinesMinorTicks;
 
-      lineIColorComboBox.Color = testGauge.LinesInterColor;
-      radiusLineIRadiusINumericUpDown.Value = testGauge.LinesInterOuterRadius;
-      lineMWidthirNumericUpDown.Value = testGauge.LinesInterInnerRadius;
-      lineMWidthiNumericUpDown.Value = testGauge.LinesInterWidth;
+      linesInterColorComboBox.Color = testGauge.LinesInterColor;
+      linesInterOuterRadiusNumericUpDown.Value = testGauge.LinesInterOuterRadius;
+      linesInterInnerRadiusNumericUpDown.Value = testGauge.LinesInterInnerRadius;
+      linesInterWidthNumericUpDown.Value = testGauge.LinesInterWidth;
 
       // The enum is cast back to a combo index here, which needs the same item order that
       // UpdateGaugeControls relies on.
