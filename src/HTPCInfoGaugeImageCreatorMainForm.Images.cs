@@ -102,35 +102,35 @@ namespace HTPCInfoGaugeImageCreator
 			// The Get*Image method keys out pixel (1, 1) in exactly the style-0 case, so these two
 			// conditions must stay in step.
 			circularProgressBar.BackColor = ((!circularProgressBgColorCheckBox.Checked) || (circularProgressBgColorCheckBox.Checked && circularProgressBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : circularProgressBgColorPicker.Color);
-			circularProgressBar.InnerColor = circularProgressColorComboBox.Color;
-			circularProgressBar.InnerMargin = (int)circularProgressRadiusNumericUpDown.Value;
-			circularProgressBar.InnerWidth = (int)circularProgressWidthNumericUpDown.Value;
-			circularProgressBar.OuterColor = circularProgressColorPicker1.Color;
-			circularProgressBar.OuterMargin = (int)circularProgressStrokeWidthNumericUpDown.Value;
-			circularProgressBar.OuterWidth = (int)circularProgressNumericUpDown1.Value;
-			circularProgressBar.ProgressColor = circularProgressColorPicker2.Color;
+			circularProgressBar.InnerColor = circularInnerColorPicker.Color;
+			circularProgressBar.InnerMargin = (int)circularInnerMarginNumericUpDown.Value;
+			circularProgressBar.InnerWidth = (int)circularInnerWidthNumericUpDown.Value;
+			circularProgressBar.OuterColor = circularOuterColorPicker.Color;
+			circularProgressBar.OuterMargin = (int)circularOuterMarginNumericUpDown.Value;
+			circularProgressBar.OuterWidth = (int)circularOuterWidthNumericUpDown.Value;
+			circularProgressBar.ProgressColor = circularProgressColorPicker.Color;
 			// Combo box indices are cast directly to enum values. The list order in each combo box
 			// must match the enum's declaration order.
-			circularProgressBar.ProgressStyle = (CircularProgressBar.ProgressStyleType)circularProgressComboBox.SelectedIndex;
-			circularProgressBar.ProgressAngle = (int)circularProgressNumericUpDown2.Value;
-			circularProgressBar.ProgressWidth = (int)circularProgressNumericUpDown3.Value;
-			circularProgressBar.ValueColor = circularProgressColorPicker3.Color;
+			circularProgressBar.ProgressStyle = (CircularProgressBar.ProgressStyleType)circularProgressStyleComboBox.SelectedIndex;
+			circularProgressBar.ProgressAngle = (int)circularProgressAngleNumericUpDown.Value;
+			circularProgressBar.ProgressWidth = (int)circularProgressWidthNumericUpDown.Value;
+			circularProgressBar.ValueColor = circularValueColorPicker.Color;
 		}
 
 		internal void InitCircularProgressBarControls()
 		{
 			circularProgressBgColorPicker.Color = circularProgressBar.BackColor;
-			circularProgressColorComboBox.Color = circularProgressBar.InnerColor;
-			circularProgressRadiusNumericUpDown.Value = (decimal)circularProgressBar.InnerMargin;
-			circularProgressWidthNumericUpDown.Value = (decimal)circularProgressBar.InnerWidth;
-			circularProgressColorPicker1.Color = circularProgressBar.OuterColor;
-			circularProgressStrokeWidthNumericUpDown.Value = (decimal)circularProgressBar.OuterMargin;
-			circularProgressNumericUpDown1.Value = (decimal)circularProgressBar.OuterWidth;
-			circularProgressColorPicker2.Color = circularProgressBar.ProgressColor;
-			circularProgressComboBox.SelectedIndex = (int)circularProgressBar.ProgressStyle;
-			circularProgressNumericUpDown2.Value = (decimal)circularProgressBar.ProgressAngle;
-			circularProgressNumericUpDown3.Value = (decimal)circularProgressBar.ProgressWidth;
-			circularProgressColorPicker3.Color = circularProgressBar.ValueColor;
+			circularInnerColorPicker.Color = circularProgressBar.InnerColor;
+			circularInnerMarginNumericUpDown.Value = (decimal)circularProgressBar.InnerMargin;
+			circularInnerWidthNumericUpDown.Value = (decimal)circularProgressBar.InnerWidth;
+			circularOuterColorPicker.Color = circularProgressBar.OuterColor;
+			circularOuterMarginNumericUpDown.Value = (decimal)circularProgressBar.OuterMargin;
+			circularOuterWidthNumericUpDown.Value = (decimal)circularProgressBar.OuterWidth;
+			circularProgressColorPicker.Color = circularProgressBar.ProgressColor;
+			circularProgressStyleComboBox.SelectedIndex = (int)circularProgressBar.ProgressStyle;
+			circularProgressAngleNumericUpDown.Value = (decimal)circularProgressBar.ProgressAngle;
+			circularProgressWidthNumericUpDown.Value = (decimal)circularProgressBar.ProgressWidth;
+			circularValueColorPicker.Color = circularProgressBar.ValueColor;
 		}
 
 		internal void UpdateFlatPieChartControls()
@@ -141,41 +141,41 @@ namespace HTPCInfoGaugeImageCreator
 			pieChartBgColorPicker.Enabled = pieChartBgColorCheckBox.Checked && pieChartBgColorTypeComboBox.SelectedIndex == 1;
 			usedMemoryPieChart.BackColor = ((!pieChartBgColorCheckBox.Checked) || (pieChartBgColorCheckBox.Checked && pieChartBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : pieChartBgColorPicker.Color);
 			usedMemoryPieChart.Slices[0].Color = freeColorPicker.Color;
-			usedMemoryPieChart.Slices[0].Offset = (int)innerRadiusNumericUpDown.Value;
+			usedMemoryPieChart.Slices[0].Offset = (int)freeOffsetNumericUpDown.Value;
 			// Both slices take the same format text. On read-back, slice 1's format is written
 			// last and wins.
-			usedMemoryPieChart.Slices[0].ValueFormat = pieChartTextBox.Text;
-			usedMemoryPieChart.Depth = (int)labelsRadiusNumericUpDown.Value;
+			usedMemoryPieChart.Slices[0].ValueFormat = pieChartValueFormatTextBox.Text;
+			usedMemoryPieChart.Depth = (int)pieChartDepthNumericUpDown.Value;
 			// The angle is truncated to a whole number before it becomes a float.
 			// InitFlatPieChartControls truncates the same way, so any fractional angle is lost on a round
 			// trip.
-			usedMemoryPieChart.Angle = (float)(int)strokeWidthUpDown.Value;
-			usedMemoryPieChart.ColorAlpha = (int)pieChartNumericUpDown.Value;
-			usedMemoryPieChart.ShadowStyle = (ShadowStyleType)labelsPositionComboBox.SelectedIndex;
+			usedMemoryPieChart.Angle = (float)(int)pieChartAngleNumericUpDown.Value;
+			usedMemoryPieChart.ColorAlpha = (int)pieChartAlphaNumericUpDown.Value;
+			usedMemoryPieChart.ShadowStyle = (ShadowStyleType)pieChartShadowStyleComboBox.SelectedIndex;
 			usedMemoryPieChart.Slices[1].Color = usedColorPicker.Color;
-			usedMemoryPieChart.Slices[1].Offset = (int)outerRadiusNumericUpDown.Value;
-			usedMemoryPieChart.Slices[1].ValueFormat = pieChartTextBox.Text;
-			usedMemoryPieChart.TextColor = pieChartColorPicker.Color;
-			usedMemoryPieChart.AllowText = (pieChartComboBox.SelectedIndex == 0);
+			usedMemoryPieChart.Slices[1].Offset = (int)usedOffsetNumericUpDown.Value;
+			usedMemoryPieChart.Slices[1].ValueFormat = pieChartValueFormatTextBox.Text;
+			usedMemoryPieChart.TextColor = pieChartTextColorPicker.Color;
+			usedMemoryPieChart.AllowText = (pieChartAllowTextComboBox.SelectedIndex == 0);
 		}
 
 		internal void InitFlatPieChartControls()
 		{
 			pieChartBgColorPicker.Color = usedMemoryPieChart.BackColor;
 			freeColorPicker.Color = usedMemoryPieChart.Slices[0].Color;
-			innerRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[0].Offset;
-			labelsRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Depth;
-			strokeWidthUpDown.Value = (decimal)(int)usedMemoryPieChart.Angle;
-			pieChartNumericUpDown.Value = (decimal)usedMemoryPieChart.ColorAlpha;
-			labelsPositionComboBox.SelectedIndex = (int)usedMemoryPieChart.ShadowStyle;
+			freeOffsetNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[0].Offset;
+			pieChartDepthNumericUpDown.Value = (decimal)usedMemoryPieChart.Depth;
+			pieChartAngleNumericUpDown.Value = (decimal)(int)usedMemoryPieChart.Angle;
+			pieChartAlphaNumericUpDown.Value = (decimal)usedMemoryPieChart.ColorAlpha;
+			pieChartShadowStyleComboBox.SelectedIndex = (int)usedMemoryPieChart.ShadowStyle;
 			// Overwritten by slice 1's format a few lines below. Only the final assignment reaches
 			// the editor.
-			pieChartTextBox.Text = usedMemoryPieChart.Slices[0].ValueFormat;
+			pieChartValueFormatTextBox.Text = usedMemoryPieChart.Slices[0].ValueFormat;
 			usedColorPicker.Color = usedMemoryPieChart.Slices[1].Color;
-			outerRadiusNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[1].Offset;
-			pieChartColorPicker.Color = usedMemoryPieChart.TextColor;
-			pieChartComboBox.SelectedIndex = (usedMemoryPieChart.AllowText ? 0 : 1);
-			pieChartTextBox.Text = usedMemoryPieChart.Slices[1].ValueFormat;
+			usedOffsetNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[1].Offset;
+			pieChartTextColorPicker.Color = usedMemoryPieChart.TextColor;
+			pieChartAllowTextComboBox.SelectedIndex = (usedMemoryPieChart.AllowText ? 0 : 1);
+			pieChartValueFormatTextBox.Text = usedMemoryPieChart.Slices[1].ValueFormat;
 		}
 
 		internal void UpdateScaleControls()
@@ -185,36 +185,36 @@ namespace HTPCInfoGaugeImageCreator
 			scaleBgColorTypeComboBox.Enabled = scaleBgColorCheckBox.Checked;
 			scaleBgColorPicker.Enabled = scaleBgColorCheckBox.Checked && scaleBgColorTypeComboBox.SelectedIndex == 1;
 			scaleGauge.BackColor = ((!scaleBgColorCheckBox.Checked) || (scaleBgColorCheckBox.Checked && scaleBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : scaleBgColorPicker.Color);
-			scaleGauge.BackgroundColor = scaleColorPicker1.Color;
-			scaleGauge.ShadowVisible = (scaleComboBox.SelectedIndex == 0);
-			scaleGauge.ShadowColor = scaleColorPicker2.Color;
-			scaleGauge.MajorLineColor = scaleColorPicker3.Color;
-			scaleGauge.MajorLineLength = (int)scaleNumericUpDown1.Value;
-			scaleGauge.MajorLineWidth = (int)scaleNumericUpDown2.Value;
-			scaleGauge.MinorLineColor = scaleColorPicker4.Color;
-			scaleGauge.MinorLineLength = (int)scaleNumericUpDown3.Value;
-			scaleGauge.MinorLineWidth = (int)scaleNumericUpDown4.Value;
-			scaleGauge.NeedleColor = scaleColorPicker5.Color;
-			scaleGauge.NeedleWidth = (int)scaleNumericUpDown5.Value;
-			scaleGauge.ValueColor = scaleColorPicker6.Color;
-			scaleGauge.ValueFormat = scaleTextBox.Text;
+			scaleGauge.BackgroundColor = scaleBackgroundColorPicker.Color;
+			scaleGauge.ShadowVisible = (scaleShadowVisibleComboBox.SelectedIndex == 0);
+			scaleGauge.ShadowColor = scaleShadowColorPicker.Color;
+			scaleGauge.MajorLineColor = scaleMajorLineColorPicker.Color;
+			scaleGauge.MajorLineLength = (int)scaleMajorLineLengthNumericUpDown.Value;
+			scaleGauge.MajorLineWidth = (int)scaleMajorLineWidthNumericUpDown.Value;
+			scaleGauge.MinorLineColor = scaleMinorLineColorPicker.Color;
+			scaleGauge.MinorLineLength = (int)scaleMinorLineLengthNumericUpDown.Value;
+			scaleGauge.MinorLineWidth = (int)scaleMinorLineWidthNumericUpDown.Value;
+			scaleGauge.NeedleColor = scaleNeedleColorPicker.Color;
+			scaleGauge.NeedleWidth = (int)scaleNeedleWidthNumericUpDown.Value;
+			scaleGauge.ValueColor = scaleValueColorPicker.Color;
+			scaleGauge.ValueFormat = scaleValueFormatTextBox.Text;
 		}
 
 		internal void InitScaleControls()
 		{
-			scaleColorPicker1.Color = scaleGauge.BackgroundColor;
-			scaleComboBox.SelectedIndex = (scaleGauge.ShadowVisible ? 0 : 1);
-			scaleColorPicker2.Color = scaleGauge.ShadowColor;
-			scaleColorPicker3.Color = scaleGauge.MajorLineColor;
-			scaleNumericUpDown1.Value = (decimal)scaleGauge.MajorLineLength;
-			scaleNumericUpDown2.Value = (decimal)scaleGauge.MajorLineWidth;
-			scaleColorPicker4.Color = scaleGauge.MinorLineColor;
-			scaleNumericUpDown3.Value = (decimal)scaleGauge.MinorLineLength;
-			scaleNumericUpDown4.Value = (decimal)scaleGauge.MinorLineWidth;
-			scaleColorPicker5.Color = scaleGauge.NeedleColor;
-			scaleNumericUpDown5.Value = (decimal)scaleGauge.NeedleWidth;
-			scaleColorPicker6.Color = scaleGauge.ValueColor;
-			scaleTextBox.Text = scaleGauge.ValueFormat;
+			scaleBackgroundColorPicker.Color = scaleGauge.BackgroundColor;
+			scaleShadowVisibleComboBox.SelectedIndex = (scaleGauge.ShadowVisible ? 0 : 1);
+			scaleShadowColorPicker.Color = scaleGauge.ShadowColor;
+			scaleMajorLineColorPicker.Color = scaleGauge.MajorLineColor;
+			scaleMajorLineLengthNumericUpDown.Value = (decimal)scaleGauge.MajorLineLength;
+			scaleMajorLineWidthNumericUpDown.Value = (decimal)scaleGauge.MajorLineWidth;
+			scaleMinorLineColorPicker.Color = scaleGauge.MinorLineColor;
+			scaleMinorLineLengthNumericUpDown.Value = (decimal)scaleGauge.MinorLineLength;
+			scaleMinorLineWidthNumericUpDown.Value = (decimal)scaleGauge.MinorLineWidth;
+			scaleNeedleColorPicker.Color = scaleGauge.NeedleColor;
+			scaleNeedleWidthNumericUpDown.Value = (decimal)scaleGauge.NeedleWidth;
+			scaleValueColorPicker.Color = scaleGauge.ValueColor;
+			scaleValueFormatTextBox.Text = scaleGauge.ValueFormat;
 		}
 
 		internal void UpdateSlideBarControls()
@@ -224,27 +224,27 @@ namespace HTPCInfoGaugeImageCreator
 			progressBarBgColorTypeComboBox.Enabled = progressBarBgColorCheckBox.Checked;
 			progressBarBgColorPicker.Enabled = progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 1;
 			horizontalProgressBarClocksUsage.BackColor = ((!progressBarBgColorCheckBox.Checked) || (progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : progressBarBgColorPicker.Color);
-			horizontalProgressBarClocksUsage.ProgressColor = (HorizontalProgressBar.ForegroundColorType)systemUsageClocksStateComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)systemUsageClocksIntervalComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.Style = (HorizontalProgressBar.StyleType)systemUsageClocksValueLengthComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.BorderColor = systemUsageClocksColorPicker.Color;
-			horizontalProgressBarClocksUsage.BorderWidth = (int)systemUsageClocksIntervalsNumericUpDown.Value;
-			horizontalProgressBarClocksUsage.ValueColor = systemUsageClocksBackgroundColorPicker.Color;
-			horizontalProgressBarClocksUsage.ShowValue = (systemUsageClocksComboBox1.SelectedIndex == 0);
-			horizontalProgressBarClocksUsage.ValueFormat = systemUsageClocksPostValueTextBox.Text;
+			horizontalProgressBarClocksUsage.ProgressColor = (HorizontalProgressBar.ForegroundColorType)progressBarColorComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)progressBarBackgroundComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.Style = (HorizontalProgressBar.StyleType)progressBarStyleComboBox.SelectedIndex;
+			horizontalProgressBarClocksUsage.BorderColor = progressBarBorderColorPicker.Color;
+			horizontalProgressBarClocksUsage.BorderWidth = (int)progressBarBorderWidthNumericUpDown.Value;
+			horizontalProgressBarClocksUsage.ValueColor = progressBarValueColorPicker.Color;
+			horizontalProgressBarClocksUsage.ShowValue = (progressBarShowValueComboBox.SelectedIndex == 0);
+			horizontalProgressBarClocksUsage.ValueFormat = progressBarValueFormatTextBox.Text;
 		}
 
 		internal void InitSlideBarControls()
 		{
 			progressBarBgColorPicker.Color = horizontalProgressBarClocksUsage.BackColor;
-			systemUsageClocksStateComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.ProgressColor;
-			systemUsageClocksIntervalComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.BackgroundColor;
-			systemUsageClocksValueLengthComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.Style;
-			systemUsageClocksColorPicker.Color = horizontalProgressBarClocksUsage.BorderColor;
-			systemUsageClocksIntervalsNumericUpDown.Value = (decimal)horizontalProgressBarClocksUsage.BorderWidth;
-			systemUsageClocksBackgroundColorPicker.Color = horizontalProgressBarClocksUsage.ValueColor;
-			systemUsageClocksComboBox1.SelectedIndex = (horizontalProgressBarClocksUsage.ShowValue ? 0 : 1);
-			systemUsageClocksPostValueTextBox.Text = horizontalProgressBarClocksUsage.ValueFormat;
+			progressBarColorComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.ProgressColor;
+			progressBarBackgroundComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.BackgroundColor;
+			progressBarStyleComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.Style;
+			progressBarBorderColorPicker.Color = horizontalProgressBarClocksUsage.BorderColor;
+			progressBarBorderWidthNumericUpDown.Value = (decimal)horizontalProgressBarClocksUsage.BorderWidth;
+			progressBarValueColorPicker.Color = horizontalProgressBarClocksUsage.ValueColor;
+			progressBarShowValueComboBox.SelectedIndex = (horizontalProgressBarClocksUsage.ShowValue ? 0 : 1);
+			progressBarValueFormatTextBox.Text = horizontalProgressBarClocksUsage.ValueFormat;
 		}
 
 		internal void UpdateDigitalComponentsControls()
@@ -254,17 +254,17 @@ namespace HTPCInfoGaugeImageCreator
 			digitalComponentsBgColorTypeComboBox.Enabled = digitalComponentsBgColorCheckBox.Checked;
 			digitalComponentsBgColorPicker.Enabled = digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 1;
 			digitalNumberLabel4.BackColor = ((!digitalComponentsBgColorCheckBox.Checked) || (digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : digitalComponentsBgColorPicker.Color);
-			digitalNumberLabel4.LabelColor = slides1Color.Color;
-			digitalNumberLabel4.LabelDimmedColor = slides3Color.Color;
-			digitalNumberLabel4.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalComponentsComboBox.SelectedIndex;
+			digitalNumberLabel4.LabelColor = digitalComponentsLabelColorPicker.Color;
+			digitalNumberLabel4.LabelDimmedColor = digitalComponentsDimmedColorPicker.Color;
+			digitalNumberLabel4.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalComponentsLabelStyleComboBox.SelectedIndex;
 		}
 
 		internal void InitDigitalComponentsControls()
 		{
 			digitalComponentsBgColorPicker.Color = digitalNumberLabel4.BackColor;
-			slides1Color.Color = digitalNumberLabel4.LabelColor;
-			slides3Color.Color = digitalNumberLabel4.LabelDimmedColor;
-			digitalComponentsComboBox.SelectedIndex = (int)digitalNumberLabel4.LabelStyle;
+			digitalComponentsLabelColorPicker.Color = digitalNumberLabel4.LabelColor;
+			digitalComponentsDimmedColorPicker.Color = digitalNumberLabel4.LabelDimmedColor;
+			digitalComponentsLabelStyleComboBox.SelectedIndex = (int)digitalNumberLabel4.LabelStyle;
 		}
 
 		internal void UpdateSystemUsageClocksControls()
@@ -274,19 +274,19 @@ namespace HTPCInfoGaugeImageCreator
 			systemUsageClocksBgColorTypeComboBox.Enabled = systemUsageClocksBgColorCheckBox.Checked;
 			systemUsageClocksBgColorPicker.Enabled = systemUsageClocksBgColorCheckBox.Checked && systemUsageClocksBgColorTypeComboBox.SelectedIndex == 1;
 			digitalTextLabel.BackColor = ((!systemUsageClocksBgColorCheckBox.Checked) || (systemUsageClocksBgColorCheckBox.Checked && systemUsageClocksBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : systemUsageClocksBgColorPicker.Color);
-			digitalTextLabel.LabelColor = systemUsageClocksColorPicker1.Color;
-			digitalTextLabel.LabelDimmedColor = systemUsageClocksColorPicker2.Color;
-			digitalTextLabel.LabelStyle = (DigitalTextLabel.LabelStyleType)systemUsageClocksComboBox2.SelectedIndex;
-			digitalTextLabel.LabelFillStyle = (DigitalTextLabel.FillStyleType)systemUsageClocksComboBox3.SelectedIndex;
+			digitalTextLabel.LabelColor = systemUsageClocksLabelColorPicker.Color;
+			digitalTextLabel.LabelDimmedColor = systemUsageClocksDimmedColorPicker.Color;
+			digitalTextLabel.LabelStyle = (DigitalTextLabel.LabelStyleType)systemUsageClocksLabelStyleComboBox.SelectedIndex;
+			digitalTextLabel.LabelFillStyle = (DigitalTextLabel.FillStyleType)systemUsageClocksFillStyleComboBox.SelectedIndex;
 		}
 
 		internal void InitSystemUsageClocksControls()
 		{
 			systemUsageClocksBgColorPicker.Color = digitalTextLabel.BackColor;
-			systemUsageClocksColorPicker1.Color = digitalTextLabel.LabelColor;
-			systemUsageClocksColorPicker2.Color = digitalTextLabel.LabelDimmedColor;
-			systemUsageClocksComboBox2.SelectedIndex = (int)digitalTextLabel.LabelStyle;
-			systemUsageClocksComboBox3.SelectedIndex = (int)digitalTextLabel.LabelFillStyle;
+			systemUsageClocksLabelColorPicker.Color = digitalTextLabel.LabelColor;
+			systemUsageClocksDimmedColorPicker.Color = digitalTextLabel.LabelDimmedColor;
+			systemUsageClocksLabelStyleComboBox.SelectedIndex = (int)digitalTextLabel.LabelStyle;
+			systemUsageClocksFillStyleComboBox.SelectedIndex = (int)digitalTextLabel.LabelFillStyle;
 		}
 
 		#endregion

@@ -122,12 +122,12 @@ namespace HTPCInfoGaugeImageCreator.Tests
 
     [Theory]
     [InlineData("gaugeTabPage", "angleNumericUpDown", "GetGaugeImage")]
-    [InlineData("progressBarTabPage", "systemUsageClocksColorPicker", "GetProgressBarImage")]
-    [InlineData("circularProgressBarTabPage", "circularProgressColorPicker2", "GetCircularImage")]
-    [InlineData("digitalComponentsTabPage", "slides1Color", "GetDigitalNumberLabelImage")]
+    [InlineData("progressBarTabPage", "progressBarBorderColorPicker", "GetProgressBarImage")]
+    [InlineData("circularProgressBarTabPage", "circularProgressColorPicker", "GetCircularImage")]
+    [InlineData("digitalComponentsTabPage", "digitalComponentsLabelColorPicker", "GetDigitalNumberLabelImage")]
     [InlineData("usedMemoryTabPage", "usedColorPicker", "GetPieChartImage")]
-    [InlineData("systemUsageClocksTabPage", "systemUsageClocksComboBox3", "GetDigitalTextLabelImage")]
-    [InlineData("scaleTabPage", "scaleNumericUpDown5", "GetScaleImage")]
+    [InlineData("systemUsageClocksTabPage", "systemUsageClocksFillStyleComboBox", "GetDigitalTextLabelImage")]
+    [InlineData("scaleTabPage", "scaleNeedleWidthNumericUpDown", "GetScaleImage")]
     public void EachEditorChangesItsTabsPreviewAndFrames(string page, string editor, string getImage)
     {
       Get<TabControl>("tabControl").SelectedTab = Get<TabPage>(page);
