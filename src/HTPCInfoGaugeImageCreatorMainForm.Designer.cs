@@ -35,8 +35,8 @@ namespace HTPCInfoGaugeImageCreator
             this.pathTextBox.Leave += this.OnSourceTextBoxLeave;
             this.browseButton = new Button { Text = "...", Location = new Point(708, 31), Width = 40 };
             this.browseButton.Click += this.OnSourceButtonClick;
-            this.treadTestStart = new Button { Text = "Create", Location = new Point(8, 62), Width = 84 };
-            this.treadTestStart.Click += this.OnSaveFilesButtonClick;
+            this.createButton = new Button { Text = "Create", Location = new Point(8, 62), Width = 84 };
+            this.createButton.Click += this.OnSaveFilesButtonClick;
             this.testProgress = new HorizontalProgressBar { Location = new Point(100, 62), Size = new Size(600, 24) };
             this.dotsTestLabel = new Label { Text = "...", Location = new Point(708, 66), AutoSize = true };
 
@@ -74,7 +74,7 @@ namespace HTPCInfoGaugeImageCreator
                 this.label3 = Caption("Background image"), this.backgroundGaugeImageTextBox = new TextBox(),
                 this.backgroundGaugeImageButton = new Button { Text = "..." });
             this.backgroundGaugeImageButton.Click += this.OpenFile;
-            this.progressBarTabPage = AddTabPage("Progress bar", this.horizontalProgressBarClocksUsage = new HorizontalProgressBar { Size = new Size(250, 40) }, this.progressBarValueSlideBar = new SlideBar(),
+            this.progressBarTabPage = AddTabPage("Progress bar", this.horizontalProgressBar = new HorizontalProgressBar { Size = new Size(250, 40) }, this.progressBarValueSlideBar = new SlideBar(),
                 Options(out this.progressBarSizeCheckBox, out this.progressBarSizeBox, out this.progressBarResizeCheckBox, out this.progressBarResizeComboBox,
                     out this.progressBarBgColorCheckBox, out this.progressBarBgColorTypeComboBox, out this.label90, out this.progressBarBgColorPicker),
                 this.label53 = Caption("Progress colour"), this.progressBarColorComboBox = List(Enum.GetNames(typeof(HorizontalProgressBar.ForegroundColorType))),
@@ -99,7 +99,7 @@ namespace HTPCInfoGaugeImageCreator
                 this.label44 = Caption("Progress width"), this.circularProgressWidthNumericUpDown = new NumericUpDown(),
                 this.label45 = Caption("Progress style"), this.circularProgressStyleComboBox = List(Enum.GetNames(typeof(CircularProgressBar.ProgressStyleType))),
                 this.label46 = Caption("Value colour"), this.circularValueColorPicker = new ColorPicker());
-            this.digitalComponentsTabPage = AddTabPage("Digital components", this.digitalNumberLabel4 = new DigitalNumberLabel { Size = new Size(250, 80) }, this.digitalComponentsValueSlideBar = new SlideBar(),
+            this.digitalComponentsTabPage = AddTabPage("Digital components", this.digitalNumberLabel = new DigitalNumberLabel { Size = new Size(250, 80) }, this.digitalComponentsValueSlideBar = new SlideBar(),
                 Options(out this.digitalComponentsSizeCheckBox, out this.digitalComponentsSizeBox, out this.digitalComponentsResizeCheckBox, out this.digitalComponentsResizeComboBox,
                     out this.digitalComponentsBgColorCheckBox, out this.digitalComponentsBgColorTypeComboBox, out this.label91, out this.digitalComponentsBgColorPicker),
                 this.label49 = Caption("Label style"), this.digitalComponentsLabelStyleComboBox = List(Enum.GetNames(typeof(DigitalNumberLabel.LabelStyleType))),
@@ -150,7 +150,7 @@ namespace HTPCInfoGaugeImageCreator
 
             this.ClientSize = new Size(860, 594);
             this.MainMenuStrip = this.menuStrip;
-            this.Controls.AddRange(new Control[] { this.tabControl, this.label1, this.pathTextBox, this.browseButton, this.treadTestStart, this.testProgress, this.dotsTestLabel, this.menuStrip });
+            this.Controls.AddRange(new Control[] { this.tabControl, this.label1, this.pathTextBox, this.browseButton, this.createButton, this.testProgress, this.dotsTestLabel, this.menuStrip });
             this.FormClosing += this.OnFormClosing;
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -223,28 +223,28 @@ namespace HTPCInfoGaugeImageCreator
 			progressBarResizeComboBox.Enabled = progressBarResizeCheckBox.Checked;
 			progressBarBgColorTypeComboBox.Enabled = progressBarBgColorCheckBox.Checked;
 			progressBarBgColorPicker.Enabled = progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 1;
-			horizontalProgressBarClocksUsage.BackColor = ((!progressBarBgColorCheckBox.Checked) || (progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : progressBarBgColorPicker.Color);
-			horizontalProgressBarClocksUsage.ProgressColor = (HorizontalProgressBar.ForegroundColorType)progressBarColorComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)progressBarBackgroundComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.Style = (HorizontalProgressBar.StyleType)progressBarStyleComboBox.SelectedIndex;
-			horizontalProgressBarClocksUsage.BorderColor = progressBarBorderColorPicker.Color;
-			horizontalProgressBarClocksUsage.BorderWidth = (int)progressBarBorderWidthNumericUpDown.Value;
-			horizontalProgressBarClocksUsage.ValueColor = progressBarValueColorPicker.Color;
-			horizontalProgressBarClocksUsage.ShowValue = (progressBarShowValueComboBox.SelectedIndex == 0);
-			horizontalProgressBarClocksUsage.ValueFormat = progressBarValueFormatTextBox.Text;
+			horizontalProgressBar.BackColor = ((!progressBarBgColorCheckBox.Checked) || (progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : progressBarBgColorPicker.Color);
+			horizontalProgressBar.ProgressColor = (HorizontalProgressBar.ForegroundColorType)progressBarColorComboBox.SelectedIndex;
+			horizontalProgressBar.BackgroundColor = (HorizontalProgressBar.BackgroundColorType)progressBarBackgroundComboBox.SelectedIndex;
+			horizontalProgressBar.Style = (HorizontalProgressBar.StyleType)progressBarStyleComboBox.SelectedIndex;
+			horizontalProgressBar.BorderColor = progressBarBorderColorPicker.Color;
+			horizontalProgressBar.BorderWidth = (int)progressBarBorderWidthNumericUpDown.Value;
+			horizontalProgressBar.ValueColor = progressBarValueColorPicker.Color;
+			horizontalProgressBar.ShowValue = (progressBarShowValueComboBox.SelectedIndex == 0);
+			horizontalProgressBar.ValueFormat = progressBarValueFormatTextBox.Text;
 		}
 
 		internal void InitSlideBarControls()
 		{
-			progressBarBgColorPicker.Color = horizontalProgressBarClocksUsage.BackColor;
-			progressBarColorComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.ProgressColor;
-			progressBarBackgroundComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.BackgroundColor;
-			progressBarStyleComboBox.SelectedIndex = (int)horizontalProgressBarClocksUsage.Style;
-			progressBarBorderColorPicker.Color = horizontalProgressBarClocksUsage.BorderColor;
-			progressBarBorderWidthNumericUpDown.Value = (decimal)horizontalProgressBarClocksUsage.BorderWidth;
-			progressBarValueColorPicker.Color = horizontalProgressBarClocksUsage.ValueColor;
-			progressBarShowValueComboBox.SelectedIndex = (horizontalProgressBarClocksUsage.ShowValue ? 0 : 1);
-			progressBarValueFormatTextBox.Text = horizontalProgressBarClocksUsage.ValueFormat;
+			progressBarBgColorPicker.Color = horizontalProgressBar.BackColor;
+			progressBarColorComboBox.SelectedIndex = (int)horizontalProgressBar.ProgressColor;
+			progressBarBackgroundComboBox.SelectedIndex = (int)horizontalProgressBar.BackgroundColor;
+			progressBarStyleComboBox.SelectedIndex = (int)horizontalProgressBar.Style;
+			progressBarBorderColorPicker.Color = horizontalProgressBar.BorderColor;
+			progressBarBorderWidthNumericUpDown.Value = (decimal)horizontalProgressBar.BorderWidth;
+			progressBarValueColorPicker.Color = horizontalProgressBar.ValueColor;
+			progressBarShowValueComboBox.SelectedIndex = (horizontalProgressBar.ShowValue ? 0 : 1);
+			progressBarValueFormatTextBox.Text = horizontalProgressBar.ValueFormat;
 		}
 
 		internal void UpdateDigitalComponentsControls()
@@ -253,18 +253,18 @@ namespace HTPCInfoGaugeImageCreator
 			digitalComponentsResizeComboBox.Enabled = digitalComponentsResizeCheckBox.Checked;
 			digitalComponentsBgColorTypeComboBox.Enabled = digitalComponentsBgColorCheckBox.Checked;
 			digitalComponentsBgColorPicker.Enabled = digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 1;
-			digitalNumberLabel4.BackColor = ((!digitalComponentsBgColorCheckBox.Checked) || (digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : digitalComponentsBgColorPicker.Color);
-			digitalNumberLabel4.LabelColor = digitalComponentsLabelColorPicker.Color;
-			digitalNumberLabel4.LabelDimmedColor = digitalComponentsDimmedColorPicker.Color;
-			digitalNumberLabel4.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalComponentsLabelStyleComboBox.SelectedIndex;
+			digitalNumberLabel.BackColor = ((!digitalComponentsBgColorCheckBox.Checked) || (digitalComponentsBgColorCheckBox.Checked && digitalComponentsBgColorTypeComboBox.SelectedIndex == 0) ? Color.Transparent : digitalComponentsBgColorPicker.Color);
+			digitalNumberLabel.LabelColor = digitalComponentsLabelColorPicker.Color;
+			digitalNumberLabel.LabelDimmedColor = digitalComponentsDimmedColorPicker.Color;
+			digitalNumberLabel.LabelStyle = (DigitalNumberLabel.LabelStyleType)digitalComponentsLabelStyleComboBox.SelectedIndex;
 		}
 
 		internal void InitDigitalComponentsControls()
 		{
-			digitalComponentsBgColorPicker.Color = digitalNumberLabel4.BackColor;
-			digitalComponentsLabelColorPicker.Color = digitalNumberLabel4.LabelColor;
-			digitalComponentsDimmedColorPicker.Color = digitalNumberLabel4.LabelDimmedColor;
-			digitalComponentsLabelStyleComboBox.SelectedIndex = (int)digitalNumberLabel4.LabelStyle;
+			digitalComponentsBgColorPicker.Color = digitalNumberLabel.BackColor;
+			digitalComponentsLabelColorPicker.Color = digitalNumberLabel.LabelColor;
+			digitalComponentsDimmedColorPicker.Color = digitalNumberLabel.LabelDimmedColor;
+			digitalComponentsLabelStyleComboBox.SelectedIndex = (int)digitalNumberLabel.LabelStyle;
 		}
 
 		internal void UpdateSystemUsageClocksControls()
@@ -328,10 +328,10 @@ namespace HTPCInfoGaugeImageCreator
 		{
 			// The level is mapped through GetVisibleText using the chosen Globals.TextBoxNumberValueFormatType before
 			// display. The label therefore need not show the raw 0 to 100 level.
-			digitalNumberLabel4.Value = GetVisibleText(gaugeValue, (Globals.TextBoxNumberValueFormatType)digitalComponentsValueFormatComboBox.SelectedIndex);
-			Rectangle rectangle = new Rectangle(0, 0, digitalNumberLabel4.Width, digitalNumberLabel4.Height);
+			digitalNumberLabel.Value = GetVisibleText(gaugeValue, (Globals.TextBoxNumberValueFormatType)digitalComponentsValueFormatComboBox.SelectedIndex);
+			Rectangle rectangle = new Rectangle(0, 0, digitalNumberLabel.Width, digitalNumberLabel.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			digitalNumberLabel4.DrawToBitmap(bitmap, rectangle);
+			digitalNumberLabel.DrawToBitmap(bitmap, rectangle);
 			// The background is keyed out only when the field is enabled and style 0 is selected.
 			// This matches UpdateDigitalComponentsControls, where that combination sets the back
 			// colour to Transparent, so pixel (1, 1) holds the form's drawn background.
@@ -420,10 +420,10 @@ namespace HTPCInfoGaugeImageCreator
 
 		internal Bitmap GetProgressBarImage(int gaugeValue)
 		{
-			horizontalProgressBarClocksUsage.Value = gaugeValue;
-			Rectangle rectangle = new Rectangle(0, 0, horizontalProgressBarClocksUsage.Width, horizontalProgressBarClocksUsage.Height);
+			horizontalProgressBar.Value = gaugeValue;
+			Rectangle rectangle = new Rectangle(0, 0, horizontalProgressBar.Width, horizontalProgressBar.Height);
 			Bitmap bitmap = new Bitmap(rectangle.Width, rectangle.Height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-			horizontalProgressBarClocksUsage.DrawToBitmap(bitmap, rectangle);
+			horizontalProgressBar.DrawToBitmap(bitmap, rectangle);
 			if(progressBarBgColorCheckBox.Checked && progressBarBgColorTypeComboBox.SelectedIndex == 0)
 			{
 				bitmap.MakeTransparent(bitmap.GetPixel(1, 1));

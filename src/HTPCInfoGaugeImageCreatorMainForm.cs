@@ -31,7 +31,7 @@ namespace HTPCInfoGaugeImageCreator
     private Button browseButton;
     private HorizontalProgressBar testProgress;
     private Label dotsTestLabel;
-    private Button treadTestStart;
+    private Button createButton;
     private SimpleGauge testGauge;
     private Label label2;
     private ColorPicker arcColorComboBox;
@@ -124,7 +124,7 @@ namespace HTPCInfoGaugeImageCreator
     private Label label48;
     private ColorPicker circularValueColorPicker;
     private TabPage digitalComponentsTabPage;
-    private DigitalNumberLabel digitalNumberLabel4;
+    private DigitalNumberLabel digitalNumberLabel;
     private ComboBox digitalComponentsLabelStyleComboBox;
     private Label label49;
     private Label label50;
@@ -132,7 +132,7 @@ namespace HTPCInfoGaugeImageCreator
     private Label label52;
     private ColorPicker digitalComponentsLabelColorPicker;
     private ColorPicker digitalComponentsDimmedColorPicker;
-    private HorizontalProgressBar horizontalProgressBarClocksUsage;
+    private HorizontalProgressBar horizontalProgressBar;
     private ComboBox progressBarColorComboBox;
     private Label label53;
     private Label label54;
@@ -461,7 +461,7 @@ namespace HTPCInfoGaugeImageCreator
       usedMemoryPieChart.Slices.Add(new Slice((decimal)Globals.Settings.GaugeValue, Color.Green, 0, true, Globals.Settings.GaugeValueFormat));
 
       scaleGauge.ValueFormat = Globals.Settings.GaugeValueFormat;
-      horizontalProgressBarClocksUsage.ValueFormat = Globals.Settings.GaugeValueFormat;
+      horizontalProgressBar.ValueFormat = Globals.Settings.GaugeValueFormat;
 
       // UpdateValues casts this SelectedIndex straight to TextBoxNumberValueFormatType. The combo
       // items must therefore be listed in enum order, and a valid index has to be set before the
@@ -605,7 +605,7 @@ namespace HTPCInfoGaugeImageCreator
       // This check only runs when this method is called, so a folder deleted later stays enabled
       // until the next call.
       bool isPath = !string.IsNullOrEmpty(Globals.Settings.ImagePath) && Directory.Exists(Globals.Settings.ImagePath);
-      treadTestStart.Enabled = isPath;
+      createButton.Enabled = isPath;
       menuFileGage.Enabled = isPath;
     }
     //void UpdateControls()
@@ -637,12 +637,12 @@ namespace HTPCInfoGaugeImageCreator
       #endregion
       
       #region...SlideBar...
-      horizontalProgressBarClocksUsage.Value = (float)progressBarValueSlideBar.Value;
+      horizontalProgressBar.Value = (float)progressBarValueSlideBar.Value;
       #endregion
 
       #region...DigitalComponents...
       // The combo index is cast to the format enum, so the combo item order must follow the enum.
-      digitalNumberLabel4.Value = GetVisibleText(digitalComponentsValueSlideBar.Value, (Globals.TextBoxNumberValueFormatType)digitalComponentsValueFormatComboBox.SelectedIndex);
+      digitalNumberLabel.Value = GetVisibleText(digitalComponentsValueSlideBar.Value, (Globals.TextBoxNumberValueFormatType)digitalComponentsValueFormatComboBox.SelectedIndex);
       #endregion
 
       #region...SystemUsageClocks...

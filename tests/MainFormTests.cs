@@ -113,10 +113,10 @@ namespace HTPCInfoGaugeImageCreator.Tests
     public void CreateIsOnExactlyWhenTheChosenFolderExists()
     {
       ChooseFolder(folder + "Missing");
-      Assert.False(Get<Button>("treadTestStart").Enabled);
+      Assert.False(Get<Button>("createButton").Enabled);
       ChooseFolder(folder);
       Assert.Equal(folder, Globals.Settings.ImagePath);
-      Assert.True(Get<Button>("treadTestStart").Enabled);
+      Assert.True(Get<Button>("createButton").Enabled);
       Assert.True(Get<ToolStripMenuItem>("menuFileGage").Enabled);
     }
 
@@ -171,7 +171,7 @@ namespace HTPCInfoGaugeImageCreator.Tests
     public void CreateWritesOneImagePerLevelAsAnswered(string answer, int count)
     {
       ChooseFolder(folder);
-      Answer(Get<Button>("treadTestStart").PerformClick, count == 0 ? new[] { answer } : new[] { answer, "OK" });
+      Answer(Get<Button>("createButton").PerformClick, count == 0 ? new[] { answer } : new[] { answer, "OK" });
       Assert.Equal(count, Directory.GetFiles(folder, "*.png").Length);
       Assert.Equal(count > 0, File.Exists(Path.Combine(folder, "100.png")));
       Assert.Equal(HorizontalProgressBar.StateType.Normal, Get<HorizontalProgressBar>("testProgress").State);
@@ -183,7 +183,7 @@ namespace HTPCInfoGaugeImageCreator.Tests
       Directory.CreateDirectory(folder + "Gone");
       ChooseFolder(folder + "Gone");
       Directory.Delete(folder + "Gone");
-      Answer(Get<Button>("treadTestStart").PerformClick, "No", "OK");
+      Answer(Get<Button>("createButton").PerformClick, "No", "OK");
       Assert.Equal(HorizontalProgressBar.StateType.Error, Get<HorizontalProgressBar>("testProgress").State);
     }
 
