@@ -21,9 +21,9 @@ namespace HTPCInfoGaugeImageCreator
             this.menuFile = new ToolStripMenuItem("&File");
             this.menuFile.DropDownItems.AddRange(new ToolStripItem[]
             {
-                this.menuOpenFolder = new ToolStripMenuItem("&Open folder...", null, this.OnSourceButtonClick),
+                this.menuOpenFolder = new ToolStripMenuItem("&Open folder...", null, this.OnBrowseButtonClick),
                 this.menuSaveImage = new ToolStripMenuItem("&Save image", null,
-                    this.menuFileGage = new ToolStripMenuItem("&Create images...", null, this.OnSaveFilesFormClick)),
+                    this.menuFileGage = new ToolStripMenuItem("&Create images...", null, this.OnSaveFilesMenuClick)),
                 this.toolStripMenuItem2 = new ToolStripSeparator(),
                 this.menuExit = new ToolStripMenuItem("E&xit", null, this.ExitApp)
             });
@@ -32,9 +32,9 @@ namespace HTPCInfoGaugeImageCreator
 
             this.label1 = new Label { Text = "Image folder:", Location = new Point(8, 35), AutoSize = true };
             this.pathTextBox = new TextBox { Location = new Point(100, 32), Width = 600 };
-            this.pathTextBox.Leave += this.OnSourceTextBoxLeave;
+            this.pathTextBox.Leave += this.OnPathTextBoxLeave;
             this.browseButton = new Button { Text = "...", Location = new Point(708, 31), Width = 40 };
-            this.browseButton.Click += this.OnSourceButtonClick;
+            this.browseButton.Click += this.OnBrowseButtonClick;
             this.createButton = new Button { Text = "Create", Location = new Point(8, 62), Width = 84 };
             this.createButton.Click += this.OnSaveFilesButtonClick;
             this.testProgress = new HorizontalProgressBar { Location = new Point(100, 62), Size = new Size(600, 24) };

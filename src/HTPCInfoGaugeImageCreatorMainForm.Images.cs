@@ -21,7 +21,7 @@ namespace HTPCInfoGaugeImageCreator
 		/// </summary>
 		internal void OpenFile(object sender, EventArgs e)
 		{
-			string fileName = ExamineDirectory(AppResources.OpenFileProperty);
+			string fileName = ExamineFile(AppResources.OpenFileProperty);
 			if(!String.IsNullOrEmpty(fileName))
 			{
 				backgroundGaugeImageTextBox.Text = fileName;
@@ -42,13 +42,13 @@ namespace HTPCInfoGaugeImageCreator
 		/// Whatever the user typed is stored as the output folder on leaving the box. The text is
 		/// not checked for being an existing path.
 		/// </summary>
-		private void OnSourceTextBoxLeave(object sender, EventArgs e)
+		private void OnPathTextBoxLeave(object sender, EventArgs e)
 		{
 			Globals.Settings.ImagePath = pathTextBox.Text;
 			UpdateControls();
 		}
 		
-		internal void OnSourceButtonClick(object sender, EventArgs e)
+		internal void OnBrowseButtonClick(object sender, EventArgs e)
 		{
 			// An empty or null result from ExaminePath leaves the stored path and the text box
 			// unchanged.
@@ -70,7 +70,7 @@ namespace HTPCInfoGaugeImageCreator
 			SaveAllFiles();
 		}
 
-		private void OnSaveFilesFormClick(object sender, EventArgs e)
+		private void OnSaveFilesMenuClick(object sender, EventArgs e)
 		{
 			SaveAllFiles();
 		}

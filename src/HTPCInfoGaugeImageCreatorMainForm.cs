@@ -487,11 +487,11 @@ namespace HTPCInfoGaugeImageCreator
     #region...dialogs...
 
     /// <summary>
-    /// Examines the directory.
+    /// Examines the file.
     /// </summary>
     /// <param name="dialogFilter">The dialog filter.</param>
     /// <returns></returns>
-    string ExamineDirectory(string dialogFilter)
+    string ExamineFile(string dialogFilter)
     {
       // Returns the chosen file name as chosen, or an empty string if the dialog is cancelled.
       // Callers treat an empty result as "nothing chosen".
@@ -506,7 +506,7 @@ namespace HTPCInfoGaugeImageCreator
         return openFileDialog.FileName;
       }
     }
-    //string ExamineDirectory(string dialogFilter)
+    //string ExamineFile(string dialogFilter)
 
     /// <summary>
     /// Examines the path.
@@ -514,7 +514,7 @@ namespace HTPCInfoGaugeImageCreator
     /// <returns></returns>
     string ExaminePath()
     {
-      // Browsing starts at the computer root. Like ExamineDirectory, this returns the path as
+      // Browsing starts at the computer root. Like ExamineFile, this returns the path as
       // chosen, or an empty string on cancel.
       using (FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog())
       {
