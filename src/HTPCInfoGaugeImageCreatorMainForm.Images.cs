@@ -121,15 +121,15 @@ namespace HTPCInfoGaugeImageCreator
 		{
 			circularProgressBgColorPicker.Color = circularProgressBar.BackColor;
 			circularInnerColorPicker.Color = circularProgressBar.InnerColor;
-			circularInnerMarginNumericUpDown.Value = (decimal)circularProgressBar.InnerMargin;
-			circularInnerWidthNumericUpDown.Value = (decimal)circularProgressBar.InnerWidth;
+			circularInnerMarginNumericUpDown.Value = circularProgressBar.InnerMargin;
+			circularInnerWidthNumericUpDown.Value = circularProgressBar.InnerWidth;
 			circularOuterColorPicker.Color = circularProgressBar.OuterColor;
-			circularOuterMarginNumericUpDown.Value = (decimal)circularProgressBar.OuterMargin;
-			circularOuterWidthNumericUpDown.Value = (decimal)circularProgressBar.OuterWidth;
+			circularOuterMarginNumericUpDown.Value = circularProgressBar.OuterMargin;
+			circularOuterWidthNumericUpDown.Value = circularProgressBar.OuterWidth;
 			circularProgressColorPicker.Color = circularProgressBar.ProgressColor;
 			circularProgressStyleComboBox.SelectedIndex = (int)circularProgressBar.ProgressStyle;
-			circularProgressAngleNumericUpDown.Value = (decimal)circularProgressBar.ProgressAngle;
-			circularProgressWidthNumericUpDown.Value = (decimal)circularProgressBar.ProgressWidth;
+			circularProgressAngleNumericUpDown.Value = circularProgressBar.ProgressAngle;
+			circularProgressWidthNumericUpDown.Value = circularProgressBar.ProgressWidth;
 			circularValueColorPicker.Color = circularProgressBar.ValueColor;
 		}
 
@@ -149,7 +149,7 @@ namespace HTPCInfoGaugeImageCreator
 			// The angle is truncated to a whole number before it becomes a float.
 			// InitFlatPieChartControls truncates the same way, so any fractional angle is lost on a round
 			// trip.
-			usedMemoryPieChart.Angle = (float)(int)pieChartAngleNumericUpDown.Value;
+			usedMemoryPieChart.Angle = (int)pieChartAngleNumericUpDown.Value;
 			usedMemoryPieChart.ColorAlpha = (int)pieChartAlphaNumericUpDown.Value;
 			usedMemoryPieChart.ShadowStyle = (ShadowStyleType)pieChartShadowStyleComboBox.SelectedIndex;
 			usedMemoryPieChart.Slices[1].Color = usedColorPicker.Color;
@@ -163,16 +163,16 @@ namespace HTPCInfoGaugeImageCreator
 		{
 			pieChartBgColorPicker.Color = usedMemoryPieChart.BackColor;
 			freeColorPicker.Color = usedMemoryPieChart.Slices[0].Color;
-			freeOffsetNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[0].Offset;
-			pieChartDepthNumericUpDown.Value = (decimal)usedMemoryPieChart.Depth;
-			pieChartAngleNumericUpDown.Value = (decimal)(int)usedMemoryPieChart.Angle;
-			pieChartAlphaNumericUpDown.Value = (decimal)usedMemoryPieChart.ColorAlpha;
+			freeOffsetNumericUpDown.Value = usedMemoryPieChart.Slices[0].Offset;
+			pieChartDepthNumericUpDown.Value = usedMemoryPieChart.Depth;
+			pieChartAngleNumericUpDown.Value = (int)usedMemoryPieChart.Angle;
+			pieChartAlphaNumericUpDown.Value = usedMemoryPieChart.ColorAlpha;
 			pieChartShadowStyleComboBox.SelectedIndex = (int)usedMemoryPieChart.ShadowStyle;
 			// Overwritten by slice 1's format a few lines below. Only the final assignment reaches
 			// the editor.
 			pieChartValueFormatTextBox.Text = usedMemoryPieChart.Slices[0].ValueFormat;
 			usedColorPicker.Color = usedMemoryPieChart.Slices[1].Color;
-			usedOffsetNumericUpDown.Value = (decimal)usedMemoryPieChart.Slices[1].Offset;
+			usedOffsetNumericUpDown.Value = usedMemoryPieChart.Slices[1].Offset;
 			pieChartTextColorPicker.Color = usedMemoryPieChart.TextColor;
 			pieChartAllowTextComboBox.SelectedIndex = (usedMemoryPieChart.AllowText ? 0 : 1);
 			pieChartValueFormatTextBox.Text = usedMemoryPieChart.Slices[1].ValueFormat;
@@ -206,13 +206,13 @@ namespace HTPCInfoGaugeImageCreator
 			scaleShadowVisibleComboBox.SelectedIndex = (scaleGauge.ShadowVisible ? 0 : 1);
 			scaleShadowColorPicker.Color = scaleGauge.ShadowColor;
 			scaleMajorLineColorPicker.Color = scaleGauge.MajorLineColor;
-			scaleMajorLineLengthNumericUpDown.Value = (decimal)scaleGauge.MajorLineLength;
-			scaleMajorLineWidthNumericUpDown.Value = (decimal)scaleGauge.MajorLineWidth;
+			scaleMajorLineLengthNumericUpDown.Value = scaleGauge.MajorLineLength;
+			scaleMajorLineWidthNumericUpDown.Value = scaleGauge.MajorLineWidth;
 			scaleMinorLineColorPicker.Color = scaleGauge.MinorLineColor;
-			scaleMinorLineLengthNumericUpDown.Value = (decimal)scaleGauge.MinorLineLength;
-			scaleMinorLineWidthNumericUpDown.Value = (decimal)scaleGauge.MinorLineWidth;
+			scaleMinorLineLengthNumericUpDown.Value = scaleGauge.MinorLineLength;
+			scaleMinorLineWidthNumericUpDown.Value = scaleGauge.MinorLineWidth;
 			scaleNeedleColorPicker.Color = scaleGauge.NeedleColor;
-			scaleNeedleWidthNumericUpDown.Value = (decimal)scaleGauge.NeedleWidth;
+			scaleNeedleWidthNumericUpDown.Value = scaleGauge.NeedleWidth;
 			scaleValueColorPicker.Color = scaleGauge.ValueColor;
 			scaleValueFormatTextBox.Text = scaleGauge.ValueFormat;
 		}
@@ -241,7 +241,7 @@ namespace HTPCInfoGaugeImageCreator
 			progressBarBackgroundComboBox.SelectedIndex = (int)horizontalProgressBar.BackgroundColor;
 			progressBarStyleComboBox.SelectedIndex = (int)horizontalProgressBar.Style;
 			progressBarBorderColorPicker.Color = horizontalProgressBar.BorderColor;
-			progressBarBorderWidthNumericUpDown.Value = (decimal)horizontalProgressBar.BorderWidth;
+			progressBarBorderWidthNumericUpDown.Value = horizontalProgressBar.BorderWidth;
 			progressBarValueColorPicker.Color = horizontalProgressBar.ValueColor;
 			progressBarShowValueComboBox.SelectedIndex = (horizontalProgressBar.ShowValue ? 0 : 1);
 			progressBarValueFormatTextBox.Text = horizontalProgressBar.ValueFormat;

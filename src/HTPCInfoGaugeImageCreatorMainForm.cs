@@ -457,8 +457,8 @@ namespace HTPCInfoGaugeImageCreator
       // Slice order is relied on elsewhere: index 0 is the remainder (100 - value) and index 1 is
       // the value itself. UpdateValues writes Slices[0] and Slices[1] directly, so exactly these
       // two slices must exist, in this order. Example: a value of 30 gives slices of 70 and 30.
-      usedMemoryPieChart.Slices.Add(new Slice((decimal)(100 - Globals.Settings.GaugeValue), Color.Silver, 0, true, Globals.Settings.GaugeValueFormat));
-      usedMemoryPieChart.Slices.Add(new Slice((decimal)Globals.Settings.GaugeValue, Color.Green, 0, true, Globals.Settings.GaugeValueFormat));
+      usedMemoryPieChart.Slices.Add(new Slice(100 - Globals.Settings.GaugeValue, Color.Silver, 0, true, Globals.Settings.GaugeValueFormat));
+      usedMemoryPieChart.Slices.Add(new Slice(Globals.Settings.GaugeValue, Color.Green, 0, true, Globals.Settings.GaugeValueFormat));
 
       scaleGauge.ValueFormat = Globals.Settings.GaugeValueFormat;
       horizontalProgressBar.ValueFormat = Globals.Settings.GaugeValueFormat;
@@ -535,7 +535,7 @@ namespace HTPCInfoGaugeImageCreator
       switch (tbNumberValueFormatType)
       {
         case Globals.TextBoxNumberValueFormatType.Clock:
-          return (value < 10 ? "0" : (value < 100 ? "" : string.Empty)) + value.ToString(CultureInfo.InvariantCulture);
+          return (value < 10 ? "0" : string.Empty) + value.ToString(CultureInfo.InvariantCulture);
         case Globals.TextBoxNumberValueFormatType.GrayNumber:
           // D3 pads to at least three digits and never truncates. Example: 7 becomes "007", 42
           // becomes "042", and 1234 stays "1234".
@@ -616,28 +616,26 @@ namespace HTPCInfoGaugeImageCreator
     void UpdateValues()
     {
       #region...SimpleGauge...
-      // The decimal-to-float cast copies the slider value unchanged into the preview's float
-      // property.
-      testGauge.Value = (float)gaugeValueSlideBar.Value;
+      testGauge.Value = gaugeValueSlideBar.Value;
       #endregion
       
       #region...CircularProgressBar...
-      circularProgressBar.Value = (float)circularProgressValueSlideBar.Value;
+      circularProgressBar.Value = circularProgressValueSlideBar.Value;
       #endregion
       
       #region...FlatPieChart...
       // These two slices always sum to 100, so the chart stays a full circle. Example: a slider
       // value of 25 gives 75 and 25.
-      usedMemoryPieChart.Slices[0].Value = (decimal)(100 - pieChartValueSlideBar.Value);
-      usedMemoryPieChart.Slices[1].Value = (decimal)pieChartValueSlideBar.Value;
+      usedMemoryPieChart.Slices[0].Value = 100 - pieChartValueSlideBar.Value;
+      usedMemoryPieChart.Slices[1].Value = pieChartValueSlideBar.Value;
       #endregion
       
       #region...Scale...
-      scaleGauge.Value = (float)scaleValueSlideBar.Value;
+      scaleGauge.Value = scaleValueSlideBar.Value;
       #endregion
       
       #region...SlideBar...
-      horizontalProgressBar.Value = (float)progressBarValueSlideBar.Value;
+      horizontalProgressBar.Value = progressBarValueSlideBar.Value;
       #endregion
 
       #region...DigitalComponents...
@@ -646,7 +644,7 @@ namespace HTPCInfoGaugeImageCreator
       #endregion
 
       #region...SystemUsageClocks...
-      digitalTextLabel.Value = GetVisibleText(systemUsageClocksValueSlideBar.Value, (Globals.TextBoxNumberValueFormatType)systemUsageClocksValueFormatComboBox.SelectedIndex) + "";
+      digitalTextLabel.Value = GetVisibleText(systemUsageClocksValueSlideBar.Value, (Globals.TextBoxNumberValueFormatType)systemUsageClocksValueFormatComboBox.SelectedIndex);
       #endregion
     }
     //void UpdateValues()
@@ -803,7 +801,7 @@ namespace HTPCInfoGaugeImageCreator
       linesMajorOuterRadiusNumericUpDown.Value = testGauge.LinesMajorOuterRadius;
       linesMajorInnerRadiusNumericUpDown.Value = testGauge.LinesMajorInnerRadius;
       linesMajorWidthNumericUpDown.Value = testGauge.LinesMajorWidth;
-      linesMajorStepNumericUpDown.Value = (decimal)testGauge.LinesMajorStep;
+      linesMajorStepNumericUpDown.Value = testGauge.LinesMajorStep;
 
       linesMinorColorComboBox.Color = testGauge.LinesMinorColor;
       linesMinorOuterRadiusNumericUpDown.Value = testGauge.LinesMinorOuterRadius;
